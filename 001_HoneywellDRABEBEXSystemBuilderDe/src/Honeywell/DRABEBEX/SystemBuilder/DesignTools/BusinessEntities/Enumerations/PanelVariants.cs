@@ -1,0 +1,11 @@
+namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Enumerations
+{
+    /// <summary>
+    /// Values start at 1, so a default of 0 matches no member.
+    /// </summary>
+    public enum PanelVariants
+    {
+        InspireN16 = 1,
+        InspireN17 = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.VADSelectionCalculator
+{
+    /// <summary>
+    /// Values start at 1, so a default of 0 matches no member.
+    /// </summary>
+    public enum MountingType
+    {
+        Wall = 1,
+        Ceiling = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities
+{
+    /// <summary>
+    /// Values start at 1, so a default of 0 matches no member.
+    /// </summary>
+    public enum WireClass
+    {
+        A = 1,
+        B = 2
+    }
+}
