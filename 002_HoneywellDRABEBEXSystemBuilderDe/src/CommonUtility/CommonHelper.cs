@@ -80,23 +80,23 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility
             {
                 // Lower-casing with the invariant culture makes the match case-insensitive and
                 // independent of the user's locale. Example: "Voltage Drop" still maps to
-                // VoltageDropCalc. Surrounding spaces are not trimmed, so " battery" throws.
+                // VoltageDrop. Surrounding spaces are not trimmed, so " battery" throws.
                 switch (calcType.ToLower(System.Globalization.CultureInfo.InvariantCulture))
                 {
                     case "battery":
-                        return CalculatorType.BatteryCalc;
+                        return CalculatorType.Battery;
                     case "voltage drop":
-                        return CalculatorType.VoltageDropCalc;
+                        return CalculatorType.VoltageDrop;
                     case "db loss":
-                        return CalculatorType.DbLossCalc;
+                        return CalculatorType.dBLoss;
                     case "estimation":
                         return CalculatorType.Estimation;
                     case "configurator":
                         return CalculatorType.Configurator;
                     case "sbus":
-                        return CalculatorType.SBusCalc;
+                        return CalculatorType.SBUS;
                     case "vad":
-                        return CalculatorType.VisNetCalc;
+                        return CalculatorType.VAD;
                     default:
                         throw new InvalidDataException($"Not able to convert {calcType} to CalculatorType");
                 }
@@ -116,19 +116,19 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility
         {
             string calculatorTypeStr = string.Empty;
 
-            // SBusCalc and VisNetCalc have no case here and come back as an empty string. That
+            // SBUS and VAD have no case here and come back as an empty string. That
             // means they do not round-trip through GetCalculatorType, which throws on empty input.
             switch (calculatorType)
             {
-                case CalculatorType.BatteryCalc:
+                case CalculatorType.Battery:
                     calculatorTypeStr = "battery";
                     break;
 
-                case CalculatorType.VoltageDropCalc:
+                case CalculatorType.VoltageDrop:
                     calculatorTypeStr = "voltage drop";
                     break;
 
-                case CalculatorType.DbLossCalc:
+                case CalculatorType.dBLoss:
                     calculatorTypeStr = "db loss";
                     break;
 
