@@ -69,41 +69,41 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL
             set { panelAndDeviceDataJson = value; }
         }
         /// <summary>
-        /// Paths starting with a backslash are relative and are appended to the
+        /// Paths starting with a slash are relative and are appended to the
         /// LocalApplicationData folder through GetAppDataFilePath.
         /// </summary>
-        public static readonly string DBModificationfilePath = @"\DesignTools\DBModificationDates.json";
-        public static readonly string BrandIndexResourceFilePath = @"\DesignTools\BrandIndexData.json";
+        public static readonly string DBModificationfilePath = "/DesignTools/DBModificationDates.json";
+        public static readonly string BrandIndexResourceFilePath = "/DesignTools/BrandIndexData.json";
 
         /// <summary>
         /// The {0} placeholder must be filled with string.Format before use.
         /// </summary>
-        private static string configuratorParamResourceFile = AppDomain.CurrentDomain.BaseDirectory + "JsonDataFiles\\Configurator\\Params_{0}.json";
+        private static string configuratorParamResourceFile = AppDomain.CurrentDomain.BaseDirectory + "JsonDataFiles/Configurator/Params_{0}.json";
         public static string ConfiguratorParamResourceFile
         {
             get { return configuratorParamResourceFile; }
             set { configuratorParamResourceFile = value; }
         }
 
-        public static readonly string ToolUsabilityfilePath = @"\DesignTools\ToolUsability.json";
-        public static readonly string ToolUsabilityMilestonefilePath = @"\DesignTools\ToolUsabilityMilestone.json";
+        public static readonly string ToolUsabilityfilePath = "/DesignTools/ToolUsability.json";
+        public static readonly string ToolUsabilityMilestonefilePath = "/DesignTools/ToolUsabilityMilestone.json";
 
         /// <summary>
         /// Format string with two slots: {0} is the folder segment and {1} the file-name suffix.
         /// </summary>
-        public static readonly string BrandInfoResourceFilePath = "\\DesignTools\\{0}\\BrandDetails_{1}.json";
+        public static readonly string BrandInfoResourceFilePath = "/DesignTools/{0}/BrandDetails_{1}.json";
 
-        public static readonly string DeviceSettingFolderPath = @"\DesignTools\DeviceSetting";
+        public static readonly string DeviceSettingFolderPath = "/DesignTools/DeviceSetting";
 
 #nullable enable
-        public static string? BrandNameMasterIndexFilePath { get; set; } = AppDomain.CurrentDomain.BaseDirectory + "JsonDataFiles\\BrandNameMaster.json";
+        public static string? BrandNameMasterIndexFilePath { get; set; } = AppDomain.CurrentDomain.BaseDirectory + "JsonDataFiles/BrandNameMaster.json";
         /// <summary>
         /// Built from DeviceSettingFolderPath at type initialization, so later changes to that
         /// folder do not reach this value.
         /// </summary>
-        public static string? DeviceSettingUpdateInfoFilePath { get; set; } = DeviceSettingFolderPath + "\\DeviceSettingUpdateInfo.json";
+        public static string? DeviceSettingUpdateInfoFilePath { get; set; } = DeviceSettingFolderPath + "/DeviceSettingUpdateInfo.json";
 #nullable disable
-        private static string deviceSettingResourceFile = FilePathConstants.DeviceSettingFolderPath + "\\DeviceSetting_{0}.json";
+        private static string deviceSettingResourceFile = FilePathConstants.DeviceSettingFolderPath + "/DeviceSetting_{0}.json";
         public static string DeviceSettingResourceFile
         {
             get { return deviceSettingResourceFile; }

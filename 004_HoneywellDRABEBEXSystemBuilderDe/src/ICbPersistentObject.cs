@@ -3,6 +3,13 @@ using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities;
 namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL
 {
     /// <summary>
+    /// Marker for all the objects to be persisted.
+    /// </summary>
+    public interface ICbPersistentObject
+    {
+    }
+
+    /// <summary>
     /// Interface to be implemented for all the objects to be persisted.
     /// </summary>
     /// <typeparam name="T"> Type of object to persist </typeparam>

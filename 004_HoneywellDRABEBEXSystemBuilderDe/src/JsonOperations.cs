@@ -121,7 +121,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL
             try
             {
                 // Plain concatenation, so the path must start with a separator, for example
-                // "\DesignTools\X.json".
+                // "/DesignTools/X.json".
                 FileInfo fileToCreate = new FileInfo(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create) + path);
                 if (!Directory.Exists(fileToCreate.DirectoryName))
                 {

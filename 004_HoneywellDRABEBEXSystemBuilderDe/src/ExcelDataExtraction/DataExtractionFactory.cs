@@ -12,7 +12,6 @@ using System.Diagnostics.CodeAnalysis;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Validation;
 using Syncfusion.XlsIO;
 using System.Linq;
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.PowerSourceCalculator;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.SBUSCalculator;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.VADSelectionCalculator;
 using System.IO;
@@ -130,7 +129,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.ExcelDataExtraction
             // A calculator type with no case here returns null.
             switch (calculatorType)
             {
-                case CalculatorType.BatteryCalculator:
+                case CalculatorType.Battery:
                     calculatorDataFromExcel = new BatteryCalculatorData()
                     {
                         CalculatorType = calculatorType,
@@ -138,7 +137,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.ExcelDataExtraction
                         PanelVariants = GetPanelVariants(workbook)
                     };
                     break;
-                case CalculatorType.DBCalculator:
+                case CalculatorType.dBLoss:
                     calculatorDataFromExcel = new DBCalculatorData()
                     {
                         CalculatorType = calculatorType,
@@ -146,7 +145,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.ExcelDataExtraction
                         Amplifiers = GetAmplifiers(workbook),
                     };
                     break;
-                case CalculatorType.VoltageDropCalculator:
+                case CalculatorType.VoltageDrop:
                     calculatorDataFromExcel = new VoltageDropCalculatorData()
                     {
                         CalculatorType = calculatorType,
@@ -162,14 +161,14 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.ExcelDataExtraction
                         ConfiguratorPanels = GetConfiguratorPanels(workbook),
                     };
                     break;
-                case CalculatorType.SystemBudget:
+                case CalculatorType.Estimation:
                     // The estimation result object comes from the sheets themselves, so the brand
                     // and type are set afterwards instead of in an initializer.
                     calculatorDataFromExcel = GetEstimationModules(workbook);
                     calculatorDataFromExcel.BrandName = brandName;
                     calculatorDataFromExcel.CalculatorType = calculatorType;
                     break;
-                case CalculatorType.SBUSCalculator:
+                case CalculatorType.SBUS:
                     calculatorDataFromExcel = new SbusCalculatorData()
                     {
                         CalculatorType = calculatorType,
@@ -177,7 +176,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.ExcelDataExtraction
                         PanelDetails = GetPanelInfo(workbook)
                     };
                     break;
-                case CalculatorType.VADCalculator:
+                case CalculatorType.VAD:
                     calculatorDataFromExcel = new VADCalculatorData()
                     {
                         CalculatorType = calculatorType,
@@ -546,11 +545,11 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.ExcelDataExtraction
         {
             // Calculator types other than voltage drop and dB return null, not an empty sequence.
             IEnumerable<ToolDeviceSettings> toolDeviceSettings = null;
-            if (calculatorType == CalculatorType.VoltageDropCalculator)
+            if (calculatorType == CalculatorType.VoltageDrop)
             {
                 toolDeviceSettings = GetVoltageDropDeviceSettings(workbook);
             }
-            else if (calculatorType == CalculatorType.DBCalculator)
+            else if (calculatorType == CalculatorType.dBLoss)
             {
                 toolDeviceSettings = GetdbLossDeviceSettings(workbook);
             }
@@ -573,7 +572,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.ExcelDataExtraction
             var data = voltageDropSettings?.ExportData<VoltageDropDeviceSettingDetails>(Constants.DeviceSettingsFirstRowToExport, Constants.DeviceSettingsFirstColumnToExport, voltageDropSettings.Rows.Length, voltageDropSettings.Columns.Length);
             // Here the validation runs after the export, while the dB-loss version validates
             // first. A throw still means nothing is returned.
-            DataValidationHelper.ValidateDeviceSettingExcel(workbook, CalculatorType.VoltageDropCalculator);
+            DataValidationHelper.ValidateDeviceSettingExcel(workbook, CalculatorType.VoltageDrop);
             int deviceId = Constants.DeviceId;
             // An export that gives null or no rows becomes an empty list, so callers never get
             // null from this method.
@@ -596,7 +595,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.ExcelDataExtraction
         private static IEnumerable<DBLossDeviceSettingDetails> GetdbLossDeviceSettings(IWorkbook workbook)
         {
             var dbLossSettings = workbook.Worksheets.FirstOrDefault();
-            DataValidationHelper.ValidateDeviceSettingExcel(workbook, CalculatorType.DBCalculator);
+            DataValidationHelper.ValidateDeviceSettingExcel(workbook, CalculatorType.dBLoss);
             var data = dbLossSettings?.ExportData<DBLossDeviceSettingDetails>(Constants.dBLossDeviceSettingsFirstRowToExport, Constants.dBLossDeviceSettingsFirstColumnToExport, dbLossSettings.Rows.Length, dbLossSettings.Columns.Length);
             int deviceId = Constants.DeviceId;
             if (data != null)

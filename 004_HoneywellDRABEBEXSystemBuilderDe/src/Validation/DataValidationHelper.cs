@@ -50,25 +50,25 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Validation
         {
             switch (calcType)
             {
-                case CalculatorType.BatteryCalculator:
+                case CalculatorType.Battery:
                     ValidateBatteryCalcExcel(workbook);
                     break;
-                case CalculatorType.VoltageDropCalculator:
+                case CalculatorType.VoltageDrop:
                     ValidateVoltageDropCalcExcel(workbook);
                     break;
-                case CalculatorType.DBLossCalculator:
+                case CalculatorType.dBLoss:
                     ValidatedBLossCalcAmplifiersExcel(workbook);
                     break;
-                case CalculatorType.EstimationCalculator:
+                case CalculatorType.Estimation:
                     ValidateEstimationCalcExcel(workbook);
                     break;
-                case CalculatorType.ConfiguratorCalculator:
+                case CalculatorType.Configurator:
                     ValidateConfiguratorExcel(workbook);
                     break;
-                case CalculatorType.SBUSCalculator:
+                case CalculatorType.SBUS:
                     ValidateSBUSCalculatorExcel(workbook);
                     break;
-                case CalculatorType.VADSelectionCalculator:
+                case CalculatorType.VAD:
                     ValidateVADSelectionExcel(workbook);
                     break;
             }
@@ -86,13 +86,13 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Validation
             // rejected outright.
             switch (calcType)
             {
-                case CalculatorType.BatteryCalculator:
+                case CalculatorType.Battery:
                     ValidateBatteryDetails(workbook);
                     break;
-                case CalculatorType.VoltageDropCalculator:
+                case CalculatorType.VoltageDrop:
                     ValidateVoltageDropCalcDeviceSettingExcel(workbook);
                     break;
-                case CalculatorType.DBLossCalculator:
+                case CalculatorType.dBLoss:
                     ValidatedBLossCalcDeviceSettingExcel(workbook);
                     break;
                 default:

@@ -7,7 +7,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Repositories.Interfac
     using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.Shared;
     using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Enumerations;
     using Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility;
-    using Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility.Constants;
+    using static Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility.Constants;
     using Newtonsoft.Json;
     using System;
     using System.Collections.Generic;
@@ -86,12 +86,12 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Repositories.Interfac
         {
             // The resolved app-data path is passed through string.Format a second time below, so
             // any literal braces left in it after the first format would be read as placeholders.
-            string deviceSettingFilePath = jsonOperations.GetAppDataFilePath(string.Format(FilePathConstants.DeviceSettingResourceFile, CalculatorType.DBLOSS.ToString()));
+            string deviceSettingFilePath = jsonOperations.GetAppDataFilePath(string.Format(FilePathConstants.DeviceSettingResourceFile, CalculatorType.dBLoss.ToString()));
 
             // The override path, when set, is treated as a format string: its {0} is filled with
             // the calculator type, so one override template can serve both DBLOSS and voltage drop
             // files.
-            return JsonConvert.DeserializeObject<DeviceSettings<DBLossDeviceSettingDetails>>(string.IsNullOrEmpty(devicesettingTestFilePath) ? jsonOperations.GetJsonData(string.Format(deviceSettingFilePath, CalculatorType.DBLOSS.ToString())) : jsonOperations.GetJsonData(string.Format(devicesettingTestFilePath, CalculatorType.DBLOSS.ToString())));
+            return JsonConvert.DeserializeObject<DeviceSettings<DBLossDeviceSettingDetails>>(string.IsNullOrEmpty(devicesettingTestFilePath) ? jsonOperations.GetJsonData(string.Format(deviceSettingFilePath, CalculatorType.dBLoss.ToString())) : jsonOperations.GetJsonData(string.Format(devicesettingTestFilePath, CalculatorType.dBLoss.ToString())));
         }
 
         /// <summary>
@@ -118,9 +118,9 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Repositories.Interfac
         /// <returns>VoltageDrop Device Setting Entity Details</returns>
         public DeviceSettings<VoltageDropDeviceSettingDetails> GetVoltageDropDeviceSetting()
         {
-            string deviceSettingFilePath = jsonOperations.GetAppDataFilePath(string.Format(FilePathConstants.DeviceSettingResourceFile, CalculatorType.VolatageDrop.ToString()));
+            string deviceSettingFilePath = jsonOperations.GetAppDataFilePath(string.Format(FilePathConstants.DeviceSettingResourceFile, CalculatorType.VoltageDrop.ToString()));
 
-            return JsonConvert.DeserializeObject<DeviceSettings<VoltageDropDeviceSettingDetails>>(string.IsNullOrEmpty(devicesettingTestFilePath) ? jsonOperations.GetJsonData(string.Format(deviceSettingFilePath, CalculatorType.VolatageDrop.ToString())) : jsonOperations.GetJsonData(string.Format(devicesettingTestFilePath, CalculatorType.VolatageDrop.ToString())));
+            return JsonConvert.DeserializeObject<DeviceSettings<VoltageDropDeviceSettingDetails>>(string.IsNullOrEmpty(devicesettingTestFilePath) ? jsonOperations.GetJsonData(string.Format(deviceSettingFilePath, CalculatorType.VoltageDrop.ToString())) : jsonOperations.GetJsonData(string.Format(devicesettingTestFilePath, CalculatorType.VoltageDrop.ToString())));
         }
 
         /// <summary>
