@@ -24,8 +24,8 @@ namespace Honeywell.DRABEBEX.ToolSuite.WebAPI.Server.Extensions
             // One DbContext for the whole application; repositories resolved later all get this
             // same context.
             container.Register<IDbContext, DbContext>(Reuse.Singleton);
-            // ServiceIocExtension registers IProjectRepository as well, so the registration order
-            // of the two extensions decides which one DryIoc resolves.
+            // ServiceIocExtension registers IProjectRepository as well; the later registration
+            // replaces this one, and both name ProjectRepository.
             container.Register<IProjectRepository, ProjectRepository>();
             container.Register<IDictionaryRepository, DictionaryRepository>();
             container.Register<IIdView, DAL.Views.IdView>();

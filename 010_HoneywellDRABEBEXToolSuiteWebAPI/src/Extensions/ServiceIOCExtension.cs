@@ -26,8 +26,8 @@ namespace Honeywell.DRABEBEX.ToolSuite.WebAPI.Server.Extensions
             container.Register<IToolAggregator, ToolAggregator>();
             container.Register<IProjectService, ProjectService>();
             container.Register<IProjectBackupService, ProjectBackupService>();
-            // This repeats the DataStore registration. Depending on the container's duplicate
-            // rules, it either throws or adds a second default for this service.
+            // This repeats the DataStore registration. The container keeps one registration per
+            // service, so this one replaces the earlier one.
             container.Register<IProjectRepository, ProjectRepository>();
             container.Register<IRestApiHelper, RestApiHelper>();
             container.Register<ILocalStorageService, LocalStorageService>();
