@@ -324,10 +324,11 @@ namespace Couchbase.Lite.P2P
             var bytes = result.ToByteArray();
             // ToByteArray is little-endian and may add a trailing 0x00 sign byte when the top bit
             // is set. At keyLength + 1 bytes that byte is dropped before reversing back to
-            // big-endian.
+            // big-endian. A shorter result gets leading zeros up to keyLength.
             if(bytes.Length == paddedHash.Length + 1) {
                 bytes = bytes.Take(paddedHash.Length).Reverse().ToArray();
             } else {
+                Array.Resize(ref bytes, paddedHash.Length);
                 Array.Reverse(bytes);
             }
 
