@@ -1,7 +1,7 @@
 namespace Honeywell.DRABEBEX.ToolSuite.DAL
 {
-    using Couchbase.Lite;
-    using Couchbase.Lite.Query;
+    using global::Couchbase.Lite;
+    using global::Couchbase.Lite.Query;
     using Exceptions;
     using Honeywell.DRABEBEX.ToolSuite.BusinessEntities;
 

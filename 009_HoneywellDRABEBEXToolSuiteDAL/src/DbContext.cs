@@ -1,6 +1,6 @@
 namespace Honeywell.DRABEBEX.ToolSuite.DAL
 {
-    using Couchbase.Lite.Query;
+    using global::Couchbase.Lite.Query;
 
     public class DbContext : IDbContext
     {
@@ -15,7 +15,7 @@ namespace Honeywell.DRABEBEX.ToolSuite.DAL
             var directory = Manager.DbDirectory;
             // Opens or creates the store named Constants.DatabaseName inside the manager's
             // directory.
-            _database = new DatabaseWrapper(new Couchbase.Lite.Database(Constants.DatabaseName, new Couchbase.Lite.DatabaseConfiguration{Directory = directory}));
+            _database = new DatabaseWrapper(new global::Couchbase.Lite.Database(Constants.DatabaseName, new global::Couchbase.Lite.DatabaseConfiguration{Directory = directory}));
             if (manager != null)
             {
                 // Hands the same wrapper to the manager, so it and this context share one open

@@ -1,6 +1,6 @@
 namespace Honeywell.DRABEBEX.ToolSuite.DAL
 {
-    using Couchbase.Lite.Query;
+    using global::Couchbase.Lite.Query;
     using Honeywell.DRABEBEX.ToolSuite.DAL.Views;
     using Honeywell.DRABEBEX.ToolSuite.Logging;
 

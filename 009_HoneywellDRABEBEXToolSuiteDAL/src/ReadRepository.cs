@@ -15,7 +15,7 @@ public class ReadRepository<T> : IReadRepository<T> where T : PersistentObject, 
 {
     private const string ArgumentIsNotAllowed = "Argument is not allowed!";
 
-    protected ILogger logger { get; }
+    protected ILogger Logger { get; }
 
     protected IConverter<T> Converter { get; }
 
@@ -23,7 +23,7 @@ public class ReadRepository<T> : IReadRepository<T> where T : PersistentObject, 
 
     protected ReadRepository(ILogger logger, IDictionaryRepository dictionaryRepository, IConverter<T> converter)
     {
-        this.logger = logger;
+        this.Logger = logger;
         this.Converter = converter;
         this.dictionaryRepository = dictionaryRepository;
     }
@@ -34,7 +34,7 @@ public class ReadRepository<T> : IReadRepository<T> where T : PersistentObject, 
         {
             if (string.IsNullOrWhiteSpace(reference))
             {
-                logger.Error(ArgumentIsNotAllowed);
+                Logger.Error(ArgumentIsNotAllowed);
                 throw new DataAccessInvalidParameterException(ArgumentIsNotAllowed);
             }
 
@@ -43,19 +43,19 @@ public class ReadRepository<T> : IReadRepository<T> where T : PersistentObject, 
         catch (DataAccessNotFoundException)
         {
             string message = "Cannot read the entity with id " + reference;
-            logger.Debug(message);
+            Logger.Debug(message);
             throw;
         }
         catch (DataAccessException exception)
         {
             string message = "Cannot read the entity with id " + reference;
-            logger.Debug(message);
+            Logger.Debug(message);
             throw new DataAccessOperationFailedException(message, exception);
         }
         catch (Exception e)
         {
             string message = "An unknown Error occurred when reading " + reference;
-            logger.Fatal(message);
+            Logger.Fatal(message);
             throw new DataAccessOperationFailedException(message, e);
         }
     }
@@ -94,12 +94,12 @@ public class ReadRepository<T> : IReadRepository<T> where T : PersistentObject, 
                 catch (DataAccessException e)
                 {
                     var message = $"Document cannot be converted {dict}: {e}";
-                    logger.Error(message);
+                    Logger.Error(message);
                 }
                 catch (Exception e)
                 {
                     var message = $"Document cannot be converted {dict}: {e}";
-                    logger.Fatal(message);
+                    Logger.Fatal(message);
                 }
 
                 return false;
@@ -143,12 +143,12 @@ public class ReadRepository<T> : IReadRepository<T> where T : PersistentObject, 
                 catch (DataAccessException e)
                 {
                     var message = $"Document cannot be converted {dict}: {e}";
-                    logger.Error(message);
+                    Logger.Error(message);
                 }
                 catch (Exception e)
                 {
                     var message = $"Document cannot be converted {dict}: {e}";
-                    logger.Fatal(message);
+                    Logger.Fatal(message);
                 }
 
                 return false;
@@ -170,11 +170,11 @@ public class ReadRepository<T> : IReadRepository<T> where T : PersistentObject, 
         }
         catch (DataAccessParseException)
         {
-            logger.Debug($"Error when converting {dict}");
+            Logger.Debug($"Error when converting {dict}");
         }
         catch (Exception e)
         {
-            logger.Fatal($"Unknown Error when converting {dict} Exception was {e}");
+            Logger.Fatal($"Unknown Error when converting {dict} Exception was {e}");
         }
 
         return default;

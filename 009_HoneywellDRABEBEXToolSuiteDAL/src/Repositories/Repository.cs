@@ -39,7 +39,7 @@ namespace Honeywell.DRABEBEX.ToolSuite.DAL.Repositories
                 // stored document.
                 entity.CreateOn = DateTimeOffset.Now;
                 entity.LastUpdate = DateTimeOffset.Now;
-                DictionaryRepository.Create(entity.Id, Convert(entity));
+                dictionaryRepository.Create(entity.Id, Convert(entity));
             }
             catch (DataAccessMultipleIdException)
             {
@@ -80,7 +80,7 @@ namespace Honeywell.DRABEBEX.ToolSuite.DAL.Repositories
                 // Only LastUpdate is refreshed. CreateOn keeps whatever value the entity already
                 // carries.
                 entity.LastUpdate = DateTimeOffset.Now;
-                DictionaryRepository.Update(entity.Id, Convert(entity));
+                dictionaryRepository.Update(entity.Id, Convert(entity));
             }
             catch (DataAccessNotFoundException)
             {
@@ -124,7 +124,7 @@ namespace Honeywell.DRABEBEX.ToolSuite.DAL.Repositories
                     throw new DataAccessInvalidParameterException(ArgumentIsNotAllowed);
                 }
 
-                DictionaryRepository.Delete(entityId);
+                dictionaryRepository.Delete(entityId);
             }
             catch (DataAccessNotFoundException)
             {

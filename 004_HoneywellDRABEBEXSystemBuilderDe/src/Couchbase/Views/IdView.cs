@@ -40,7 +40,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Couchbase.Views
             try
             {
                 using (var query = QueryBuilder.Select(SelectResult.All())
-                                            .From(DataSource.Database(this.DbContext.Database))
+                                            .From(this.DbContext.Database.AsDataSource())
                                             .Where(Expression.Property("Entity.Id").EqualTo(Expression.String(id))))
                 {
                     // Rows are materialized inside the using block so they are read before the

@@ -47,7 +47,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Couchbase.Views
                 // Matches the top-level ProjectId property, so every document in the database with
                 // that value is returned, whatever else it holds.
                 using (var query = QueryBuilder.Select(SelectResult.All())
-                                            .From(DataSource.Database(this.DbContext.Database))
+                                            .From(this.DbContext.Database.AsDataSource())
                                             .Where(Expression.Property("ProjectId").EqualTo(Expression.String(projectId))))
                 {
                     // Created once the query is built, so when nothing matches the caller gets an

@@ -42,7 +42,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Couchbase.Views
             try
             {
                 using (var query = QueryBuilder.Select(SelectResult.All())
-                                            .From(DataSource.Database(this.DbContext.Database))
+                                            .From(this.DbContext.Database.AsDataSource())
                                             .Where(Expression.Property("ToolName").EqualTo(Expression.String(toolName))))
                 {
                     records = new List<IDictionary<string, object>>();
@@ -88,7 +88,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Couchbase.Views
                 // each row is that value rather than the whole document. All three conditions must
                 // match; calculationId is compared with Entity.Id.
                 using (var query = QueryBuilder.Select(SelectResult.Expression(Expression.Property(Constants.ToolCalcutionConfig).From("Entity")))
-                                            .From(DataSource.Database(this.DbContext.Database))
+                                            .From(this.DbContext.Database.AsDataSource())
                                             .Where(Expression.Property("ToolName").EqualTo(Expression.String(toolName)).And(Expression.Property("ProjectId").EqualTo(Expression.String(projectId))).And(Expression.Property("Entity.Id").EqualTo(Expression.String(calculationId)))))
 
                 {
@@ -147,7 +147,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Couchbase.Views
                 // Same as the query above without the Entity.Id condition, so settings from every
                 // calculation of this tool in the project come back together.
                 using (var query = QueryBuilder.Select(SelectResult.Expression(Expression.Property(Constants.ToolCalcutionConfig).From("Entity")))
-                                            .From(DataSource.Database(this.DbContext.Database))
+                                            .From(this.DbContext.Database.AsDataSource())
                                             .Where(Expression.Property("ToolName").EqualTo(Expression.String(toolName)).And(Expression.Property("ProjectId").EqualTo(Expression.String(projectId)))))
 
                 {
