@@ -15,7 +15,6 @@ using System.Net;
 using System.Net.Http;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility.Exceptions;
 using System.Threading.Tasks;
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.Shared;
 
 namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.WebAPI.Controllers
 {

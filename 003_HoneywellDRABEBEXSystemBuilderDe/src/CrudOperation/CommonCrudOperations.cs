@@ -14,17 +14,13 @@ using Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Couchbase.Extensions;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Repositories.Interfaces;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.VADSelectionCalculator;
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.MasterData.ServiceAgent;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Enumerations;
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.Shared;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility;
 using Microsoft.Extensions.Configuration;
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.CommonCalculations;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.SBUSCalculator;
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.Configurator;
 using System.Text.Json;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Logging;
 

@@ -25,11 +25,7 @@ using CommonHelper = Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility.
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Localization;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.ViewModels;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Repositories;
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.BatteryCalculator.XtraliseCalculator;
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Enumerations.XtraliseCalculatorEnum;
 using System.Net.Http.Json;
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Extension;
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.BatteryCalculator.CanCalculator;
 
 namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
 {

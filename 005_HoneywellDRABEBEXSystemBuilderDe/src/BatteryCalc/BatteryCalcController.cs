@@ -4,7 +4,6 @@ using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Interfaces;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.BatteryCalculator;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.ConfigCalculator;
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.Editor.Export.Excel;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Logging;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;

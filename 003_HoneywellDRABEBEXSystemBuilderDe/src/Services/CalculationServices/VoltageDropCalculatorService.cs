@@ -619,7 +619,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
         /// <param name="powerSourceList">The power source list.</param>
         /// <returns></returns>
         /// <exception cref="System.IO.InvalidDataException">No Calculations are imported</exception>
-        public string SaveHotFireProject(string projectId, List<HotFireExport.HotFirePowerSource> powerSourceList)
+        public string SaveHotFireProject(string projectId, List<ViewModels.VoltageDrop.HotFireExport.HotFirePowerSource> powerSourceList)
         {
             var result = voltageDropCrudOperations.ImportHotFireData(projectId, powerSourceList);
             ExportImportProjectInfo<List<CircuitAndDeviceViewModel>> config = new ExportImportProjectInfo<List<CircuitAndDeviceViewModel>>();

@@ -1,4 +1,3 @@
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Constants;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.BatteryCalculator;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;

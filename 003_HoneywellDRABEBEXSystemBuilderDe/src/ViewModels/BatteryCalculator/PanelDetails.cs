@@ -1,4 +1,3 @@
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Constants;
 using Newtonsoft.Json;
 using System.ComponentModel;
 

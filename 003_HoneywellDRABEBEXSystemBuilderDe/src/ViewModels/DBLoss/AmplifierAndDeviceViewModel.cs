@@ -1,6 +1,5 @@
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.DBLoss;
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.CandelaRange;
 
 namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.DBLoss
 {

@@ -1,7 +1,6 @@
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities;
 
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.EstimationTool;
-using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.NAC;
 
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
