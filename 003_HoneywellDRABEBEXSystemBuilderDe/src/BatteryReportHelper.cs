@@ -5,6 +5,7 @@ using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.Bat
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.DevExpressReport.DataSource;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.BatteryCalculator;
+using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Enumerations;
 namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core
 {
     /// <summary>
@@ -26,19 +27,18 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core
             // IsInspire is reset on every call, but isInspirePmb is only ever set to true here, so
             // a model reused for another panel keeps an earlier true value.
             dataSourceModel.IsInspire = false;
-            // The Morley brand value is taken from ProductModelMasterViewModel, while the PMB
-            // check below takes its brands from ProductSelectionViewModel; both must hold the same
-            // numbers as PanelBrand.
-            if (ObjPanelInfo.PanelBrand == (int)ProductModelMasterViewModel.ProductBrand.Morley)
+            // Inspire panels (Notifier with Inspire N16 or N17) carry the PMB boards; Brands and
+            // PanelVariants must hold the same numbers as PanelBrand and PanelVariant.
+            if (ObjPanelInfo.PanelBrand == (int)Brands.Notifier)
             {
-                if (ObjPanelInfo.PanelVariant == (int)ProductSelectionViewModel.ProductVariantMorley.IDNET_X ||
-                    ObjPanelInfo.PanelVariant == (int)ProductSelectionViewModel.ProductVariantMorley.ZX)
+                if (ObjPanelInfo.PanelVariant == (int)PanelVariants.InspireN16 ||
+                    ObjPanelInfo.PanelVariant == (int)PanelVariants.InspireN17)
                 {
                     dataSourceModel.IsInspire = true;
                 }
             }
-            if ((ObjPanelInfo.PanelBrand == (int)ProductSelectionViewModel.ProductBrand.Notifier && ObjPanelInfo.PanelVariant == (int)ProductSelectionViewModel.ProductVariantNotifier.PMB) ||
-                (ObjPanelInfo.PanelBrand == (int)ProductSelectionViewModel.ProductBrand.Morley_IAS && ObjPanelInfo.PanelVariant == (int)ProductSelectionViewModel.ProductVariantMorley.PMB))
+            if ((ObjPanelInfo.PanelBrand == (int)Brands.Notifier && ObjPanelInfo.PanelVariant == (int)PanelVariants.InspireN16) ||
+                (ObjPanelInfo.PanelBrand == (int)Brands.Notifier && ObjPanelInfo.PanelVariant == (int)PanelVariants.InspireN17))
             {
                 dataSourceModel.isInspirePmb = true;
             }

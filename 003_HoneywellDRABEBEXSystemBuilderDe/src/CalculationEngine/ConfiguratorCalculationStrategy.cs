@@ -1,4 +1,5 @@
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities;
+using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Enumerations;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.Configurator;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine.ConfiguratorRuleEngines;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine.Interfaces;
@@ -161,16 +162,16 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine
             IConfiguratorRuleEngine ruleEngine;
             switch (brandId)
             {
-                case (int)Constants.BrandId.Notifier:
+                case (int)Brands.Notifier:
                     ruleEngine = new NotifierConfiguratorRuleEngine(configPartsTable, configuratorCalculationConfig);
                     break;
-                case (int)Constants.BrandId.FireLite:
+                case (int)Brands.FireLite:
                     ruleEngine = new FireLiteConfiguratorRuleEngine(configPartsTable, configuratorCalculationConfig);
                     break;
-                case (int)Constants.BrandId.Gamewell:
+                case (int)Brands.Gamewell:
                     ruleEngine = new GamewellFCIConfiguratorRuleEngine(configPartsTable, configuratorCalculationConfig);
                     break;
-                case (int)Constants.BrandId.Honeywell:
+                case (int)Brands.Honeywell:
                     ruleEngine = new HoneywellConfiguratorRuleEngine(configPartsTable, configuratorCalculationConfig);
                     break;
                 default:

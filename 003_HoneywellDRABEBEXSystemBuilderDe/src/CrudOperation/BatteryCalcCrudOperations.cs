@@ -36,7 +36,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
 
         public List<PanelOptionsViewModel> GetPanelOptions(int brandId)
         {
-            var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.BatteryCalculator);
+            var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.Battery);
             List<PanelOptionsViewModel> panelOptionsViewModels = new List<PanelOptionsViewModel>();
 
             int index = 0;
@@ -119,7 +119,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
 
         public List<DeviceAndModuleViewModel> GetModulesAndDevices(int brandId, int panelVariantId, string protocol, string deviceFamily)
         {
-            var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.BatteryCalculator);
+            var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.Battery);
             List<DeviceAndModuleViewModel> deviceAndModuleModel = new List<DeviceAndModuleViewModel>();
             // Find returns null for an unknown PanelId, and the dereferences below would then
             // throw. Unlike GetPanelModules, this method has no null check.
@@ -131,7 +131,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
             int MaxModuleCount = 0;
 
             // For BrandId_NotifierEN, an empty protocol defaults to CLIP and an empty family
-            // defaults to CORE. CLIP allows 159 detectors and 159 modules per loop; any other
+            // defaults to Notifier. CLIP allows 159 detectors and 159 modules per loop; any other
             // protocol allows 99. The variant's own maximums are used only for other brands.
             if (isNotifierEurope)
             {
@@ -139,7 +139,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                 MaxDetectorCount = protocol == LoopProtocol.CLIP.ToString() ? 159 : 99;
                 MaxModuleCount = protocol == LoopProtocol.CLIP.ToString() ? 159 : 99;
 
-                deviceFamily = string.IsNullOrEmpty(deviceFamily) ? DeviceFamily.CORE.ToString() : deviceFamily;
+                deviceFamily = string.IsNullOrEmpty(deviceFamily) ? DeviceFamily.Notifier.ToString() : deviceFamily;
             }
 
             DeviceAndModuleViewModel deviceAndModule = new DeviceAndModuleViewModel();
@@ -192,7 +192,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
 
         public List<PanelAndModuleViewModel> GetPanelModules(int brandId, int panelVariantId)
         {
-            var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.BatteryCalculator);
+            var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.Battery);
             List<PanelAndModuleViewModel> moduleAndPanelModel = new List<PanelAndModuleViewModel>();
             var panelVariant = calculatorData.PanelVariants.Find(x => x.PanelId == panelVariantId);
             if (panelVariant != null && panelVariant.PanelVariantDetails != null && panelVariant.PanelVariantDetails.PanelModules != null)
@@ -224,7 +224,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
 
         public LoopCardEntity GetLoopCard(int brandId, int panelVariantId, int NoOfLoops)
         {
-            var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.BatteryCalculator);
+            var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.Battery);
             var panelVariant = calculatorData.PanelVariants.Where(x => x.PanelId == panelVariantId).FirstOrDefault();
 
             // The PanelType strings must match the calculator data exactly, case included. Both
@@ -255,7 +255,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
         }
         public List<DeviceAndModuleViewModel> GetModulesAndDevices(int brandId, string panelVariant, bool isWorstCaseScenario)
         {
-            var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.BatteryCalculator);
+            var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.Battery);
             List<DeviceAndModuleViewModel> deviceAndModuleModel = new List<DeviceAndModuleViewModel>();
             // Variant names are matched with spaces removed and case ignored, so "Panel A" matches
             // "panela".
@@ -316,7 +316,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
 
         public List<PanelAndModuleViewModel> GetPanelModules(int brandId, string panelVariant)
         {
-            var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.BatteryCalculator);
+            var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.Battery);
             List<PanelAndModuleViewModel> moduleAndPanelModel = new List<PanelAndModuleViewModel>();
             // FirstOrDefault() is dereferenced directly, so an unknown variant name throws here
             // instead of yielding an empty list. Every module's quantity is the fixed default in
@@ -389,7 +389,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
 
         public BatteryDetailsViewModel GetBatteryDetails(int brandId, int panelVariantId)
         {
-            var result = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.BatteryCalculator);
+            var result = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.Battery);
             var panelVariant = result.PanelVariants.Where(x => x.PanelId == panelVariantId).FirstOrDefault();
             BatteryDetails batterySizes = GetBatterySizes();
             if (brandId == Constants.BrandId_NotifierEN)
@@ -449,7 +449,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
         public List<CalculationViewModel> GetBatteryCalculationList(string projectId)
         {
             List<CalculationViewModel> result = new List<CalculationViewModel>();
-            var batteryCalculatorConfigs = batteryCalculatorRepository.ReadByToolName(CalculatorType.BatteryCalculator.ToString())?.Where(x => x.ProjectId == projectId).ToList();
+            var batteryCalculatorConfigs = batteryCalculatorRepository.ReadByToolName(CalculatorType.Battery.ToString())?.Where(x => x.ProjectId == projectId).ToList();
             if (batteryCalculatorConfigs != null && batteryCalculatorConfigs.Any())
             {
                 // Each stored record is flattened into its input configs and grouped by brand and
@@ -532,7 +532,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
 
         public BatteryCalculatorData GetBatteryCalculatorData(int brandId)
         {
-            return calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.BatteryCalculator);
+            return calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.Battery);
         }
 
         void ApplyDefaultsValues(ExportImportProjectInfo<BatteryCalculatorInputConfig> ImportConfigViewModel)
@@ -569,7 +569,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
 
             if (ImportConfigViewModel.ExportInputConfig.NACCircuitAttached == null)
             {
-                var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(ImportConfigViewModel.ExportInputConfig.BrandId, CalculatorType.BatteryCalculator);
+                var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(ImportConfigViewModel.ExportInputConfig.BrandId, CalculatorType.Battery);
                 List<PanelOptionsViewModel> panelOptionsViewModels = new List<PanelOptionsViewModel>();
                 // Missing NAC circuits are rebuilt from the brand's first panel variant, not from
                 // the variant the config was saved with.
@@ -625,7 +625,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
             var serialConfig = config.ExportInputConfig;
             if (serialConfig != null && string.IsNullOrEmpty(serialConfig.SerialNo))
             {
-                var serialNo = _commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.BatteryCalculator, config.ProjectId, config.CalculationId, cachedSerialNumbers, 1);
+                var serialNo = _commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.Battery, config.ProjectId, config.CalculationId, cachedSerialNumbers, 1);
                 if (serialNo != null && serialNo.Count() > 0)
                 {
                     serialConfig.SerialNo = serialNo[0];
@@ -666,7 +666,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
         
         public List<DeviceAndModuleViewModel> GetAuxiliaryDevices(int brandId, int panelVariantId, string? protocol, string? deviceFamily)
         {
-            var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.BatteryCalculator);
+            var calculatorData = calculatorDataRepository.GetBrandCalculatorData<BatteryCalculatorData>(brandId, CalculatorType.Battery);
             List<DeviceAndModuleViewModel> deviceAndModuleModel = new List<DeviceAndModuleViewModel>();
             // Find returns null for an unknown PanelId, and the dereferences below would then
             // throw.
@@ -685,7 +685,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                 MaxDetectorCount = protocol == LoopProtocol.CLIP.ToString() ? 159 : 99;
                 MaxModuleCount = protocol == LoopProtocol.CLIP.ToString() ? 159 : 99;
 
-                deviceFamily = string.IsNullOrEmpty(deviceFamily) ? DeviceFamily.CORE.ToString() : deviceFamily;
+                deviceFamily = string.IsNullOrEmpty(deviceFamily) ? DeviceFamily.Notifier.ToString() : deviceFamily;
             }
 
             DeviceAndModuleViewModel deviceAndModule = new DeviceAndModuleViewModel();

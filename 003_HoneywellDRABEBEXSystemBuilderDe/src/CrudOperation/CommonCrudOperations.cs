@@ -80,9 +80,9 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                 // because each brand row carries a single calculator type, so several rows can
                 // name the same tool.
                 designToolDetails = NotifierEN.
-                                            Where(a => a.CalculatorType == CalculatorType.PowerCalculator ||
-                                            a.CalculatorType == CalculatorType.BatteryCalculator || a.CalculatorType == CalculatorType.DBLossCalculator ||
-                                            a.CalculatorType == CalculatorType.SBUS || a.CalculatorType == CalculatorType.VADSelection).Select(a => a.CalculatorType.ToString()).Distinct().ToList();
+                                            Where(a => a.CalculatorType == CalculatorType.VoltageDrop ||
+                                            a.CalculatorType == CalculatorType.Battery || a.CalculatorType == CalculatorType.dBLoss ||
+                                            a.CalculatorType == CalculatorType.SBUS || a.CalculatorType == CalculatorType.VAD).Select(a => a.CalculatorType.ToString()).Distinct().ToList();
             }
             else
             {
@@ -91,9 +91,9 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                 if (notifierBrands.Any())
                 {
                     designToolDetails = notifierBrands.
-                                                   Where(a => a.CalculatorType == CalculatorType.PowerCalculator ||
-                                                   a.CalculatorType == CalculatorType.BatteryCalculator || a.CalculatorType == CalculatorType.DBLossCalculator ||
-                                                   a.CalculatorType == CalculatorType.SBUS || a.CalculatorType == CalculatorType.VADSelection
+                                                   Where(a => a.CalculatorType == CalculatorType.VoltageDrop ||
+                                                   a.CalculatorType == CalculatorType.Battery || a.CalculatorType == CalculatorType.dBLoss ||
+                                                   a.CalculatorType == CalculatorType.SBUS || a.CalculatorType == CalculatorType.VAD
                                                    ).Select(a => a.CalculatorType.ToString()).Distinct().ToList();
                 }
                     // These two fixed names are added only outside the Notifier EN branch, so
@@ -120,8 +120,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                 // Only the estimation and config calculators count as estimation tools. Distinct
                 // collapses brand rows that share a type.
                 designToolDetails = NotifierEN.
-                                            Where(a => a.CalculatorType == CalculatorType.EstimationCalculator ||
-                                            a.CalculatorType == CalculatorType.ConfigCalculator
+                                            Where(a => a.CalculatorType == CalculatorType.Estimation ||
+                                            a.CalculatorType == CalculatorType.Configurator
                                             ).Select(a => a.CalculatorType.ToString()).Distinct().ToList();
             }
             else if (notifierBrands.Any())
@@ -129,8 +129,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                 // If the repository returns no brands, the result stays an empty list rather than
                 // null.
                 designToolDetails = notifierBrands.
-                                               Where(a => a.CalculatorType == CalculatorType.EstimationCalculator ||
-                                                          a.CalculatorType == CalculatorType.ConfigCalculator
+                                               Where(a => a.CalculatorType == CalculatorType.Estimation ||
+                                                          a.CalculatorType == CalculatorType.Configurator
                                                           ).Select(a => a.CalculatorType.ToString()).Distinct().ToList();
             }
             return designToolDetails;
@@ -164,7 +164,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                 brandViewModels.Add(new BrandViewModel { Id = brand.BrandId.ToString(), Value = brand.BrandName });
             }
             //To show KAC brand in VAD selection tool
-            if (toolName.ToUpper() == CalculatorType.VADSelection.ToString().ToUpper())
+            if (toolName.ToUpper() == CalculatorType.VAD.ToString().ToUpper())
             {
                 // This fixed entry is appended after filtering, so it appears for VAD selection
                 // even when the repository has no such brand.
@@ -256,19 +256,19 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
             List<string> existingCalcNames = new List<string>();
             switch (calculatorType)
             {
-                case CalculatorType.BatteryCalculator:
+                case CalculatorType.Battery:
                     parameterName = "PanelName";
                     break;
-                case CalculatorType.ConfigCalculator:
+                case CalculatorType.Configurator:
                     parameterName = "PanelVariantUniqueName";
                     break;
-                case CalculatorType.DBLossCalculator:
+                case CalculatorType.dBLoss:
                     parameterName = "AmplifierName";
                     break;
-                case CalculatorType.EstimationCalculator:
+                case CalculatorType.Estimation:
                     parameterName = "EstimationName";
                     break;
-                case CalculatorType.PowerCalculator:
+                case CalculatorType.VoltageDrop:
                     parameterName = "PowerSourceName";
                     break;
             }
@@ -320,7 +320,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                 {
                     switch ((CalculatorType)toolParseResult)
                     {
-                        case CalculatorType.BatteryCalculator:
+                        case CalculatorType.Battery:
                             // Each input config in a calculation becomes its own dashboard row,
                             // all sharing the calculation's Id.
                             var ctx = dt as Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.BatteryCalculator.BatteryCalculatorDBConfig;
@@ -339,7 +339,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                                 projectToolsData.Add(designTool);
                             }
                             break;
-                        case CalculatorType.DBLossCalculator:
+                        case CalculatorType.dBLoss:
                             var dbctx = dt as Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.DBCalculator.DBLossCalculatorDBConfig;
                             foreach (var dbCalcInputConfig in dbctx.dBLossCalculationConfigs)
                             {
@@ -352,7 +352,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                                 projectToolsData.Add(designTool);
                             }
                             break;
-                        case CalculatorType.PowerCalculator:
+                        case CalculatorType.VoltageDrop:
                             var vdctx = dt as VoltageDropCalculatorDBConfig;
                             foreach (VoltageDropCalculationConfig voltageDropInputConfig in vdctx.voltageDropCalculationConfigs)
                             {
@@ -378,7 +378,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                                 projectToolsData.Add(designTool);
                             }
                             break;
-                        case CalculatorType.VADSelection:
+                        case CalculatorType.VAD:
                             var vadctx = dt as VADSelectionDBConfig;
                             foreach (VADSelectionInputConfig vADSelectionInputConfig in vadctx.VADSelectionInputConfigs)
                             {
@@ -415,7 +415,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                 {
                     switch ((CalculatorType)toolParseResult)
                     {
-                        case CalculatorType.EstimationCalculator:
+                        case CalculatorType.Estimation:
                             var ctx = et as EstimationCalculatorDBConfig;
                             foreach (var estimationCalculationInputConfig in ctx.estimationCalculationInputConfigs)
                             {
@@ -430,7 +430,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                                 projectToolsData.Add(estimationTool);
                             }
                             break;
-                        case CalculatorType.ConfigCalculator:
+                        case CalculatorType.Configurator:
                             var cctx = et as ConfiguratorDBConfig;
                             foreach (var configuratorInputConfig in cctx.configuratorImportConfigs)
                             {
@@ -476,7 +476,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                         {
                             switch ((CalculatorType)toolParseResult)
                             {
-                                case CalculatorType.BatteryCalculator:
+                                case CalculatorType.Battery:
                                     // The Entity node becomes a dictionary, then the typed config.
                                     // Tool types with no case here leave toolEntity null and are
                                     // dropped below.
@@ -484,12 +484,12 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                                        ).ToObject<BatteryCalculatorDBConfig>();
                                     break;
 
-                                case CalculatorType.PowerCalculator:
+                                case CalculatorType.VoltageDrop:
                                     toolEntity = ((Dictionary<string, dynamic>)node["Entity"].ToDictionary()
                                       ).ToObject<VoltageDropCalculatorDBConfig>();
                                     break;
 
-                                case CalculatorType.DBLossCalculator:
+                                case CalculatorType.dBLoss:
                                     toolEntity = ((Dictionary<string, dynamic>)node["Entity"].ToDictionary()
                                      ).ToObject<DBLossCalculatorDBConfig>();
                                     break;
@@ -499,7 +499,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                                      ).ToObject<SbusCalculatorDbConfig>();
                                     break;
 
-                                case CalculatorType.VADSelection:
+                                case CalculatorType.VAD:
                                     toolEntity = ((Dictionary<string, dynamic>)node["Entity"].ToDictionary()
                                    ).ToObject<VADSelectionDBConfig>();
                                     break;
@@ -541,14 +541,14 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                         {
                             switch ((CalculatorType)toolParseResult)
                             {
-                                case CalculatorType.EstimationCalculator:
+                                case CalculatorType.Estimation:
                                     // Only the estimation and config calculators are kept. Design
                                     // tool documents from the same project fall through as null.
                                     toolEntity = ((Dictionary<string, dynamic>)node["Entity"].ToDictionary()
                                       ).ToObject<EstimationCalculatorDBConfig>();
                                     break;
 
-                                case CalculatorType.ConfigCalculator:
+                                case CalculatorType.Configurator:
                                     toolEntity = ((Dictionary<string, dynamic>)node["Entity"].ToDictionary()
                                       ).ToObject<ConfiguratorDBConfig>();
                                     break;

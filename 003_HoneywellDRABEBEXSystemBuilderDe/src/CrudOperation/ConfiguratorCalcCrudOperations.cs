@@ -141,7 +141,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
 
                 // Each record and brand pair becomes one entry, so a record holding inputs of two
                 // brands appears twice. BrandId must parse as an integer or int.Parse throws.
-                result = normCalcs.Where(config => config.configuratorImportConfigs != null && config.configuratorImportConfigs.Any()).Select(config => config.configuratorImportConfigs).SelectMany(config => config, (config, item) => { return new { config, item }; }).GroupBy(x => new { BrandId = x.item.BrandId, Id = x.config.Id }, y => y.item).Select(g => new CalculationViewModel()
+                result = normCalcs.Where(config => config.configuratorImportConfigs != null && config.configuratorImportConfigs.Any()).SelectMany(config => config.configuratorImportConfigs, (config, item) => { return new { config, item }; }).GroupBy(x => new { BrandId = x.item.BrandId, Id = x.config.Id }, y => y.item).Select(g => new CalculationViewModel()
                 {
                     CalculationId = g.Key.Id,
                     BrandId = g.Key.BrandId,

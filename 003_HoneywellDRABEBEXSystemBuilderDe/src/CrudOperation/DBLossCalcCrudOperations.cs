@@ -36,7 +36,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
 
         public List<AmplifierViewModel> GetAmplifiers(int brandId)
         {
-            DBCalculatorData data = calculatorDataRepository.GetBrandCalculatorData<DBCalculatorData>(brandId, CalculatorType.DBLoss);
+            DBCalculatorData data = calculatorDataRepository.GetBrandCalculatorData<DBCalculatorData>(brandId, CalculatorType.dBLoss);
             WireDetails wire = deviceSettingRepository.GetWireMasterDetails();
             List<AmplifierViewModel> amplifierViewModels = new List<AmplifierViewModel>();
             foreach (Amplifier amp in data.Amplifiers)
@@ -63,7 +63,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
         {
 
             List<CalculationViewModel> calculationViewModels = new List<CalculationViewModel>();
-            var entities = m_dBLossCalculationDataRepository.ReadByToolName(CalculatorType.DBLoss.ToString());
+            var entities = m_dBLossCalculationDataRepository.ReadByToolName(CalculatorType.dBLoss.ToString());
             // A null read from the repository gives an empty list, as does a project with no
             // calculations.
             var result = entities?.Where(a => a.ProjectId == projectId);
@@ -224,7 +224,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                     // Numbers already handed out in this loop are passed in so that one save never
                     // gets the same number twice, one number per variant. With Refresh set, every
                     // variant is renumbered, even one that already has a serial.
-                    List<String> newSerialNumbers = this._commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.DBLoss, config.ProjectId, config.CalculationId, uniqueSerialNumbers, 1);
+                    List<String> newSerialNumbers = this._commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.dBLoss, config.ProjectId, config.CalculationId, uniqueSerialNumbers, 1);
                     // When no number comes back, the variant keeps its serial and this entry is
                     // still added with both fields unset, so Ids keeps one entry per input
                     // variant, in input order.

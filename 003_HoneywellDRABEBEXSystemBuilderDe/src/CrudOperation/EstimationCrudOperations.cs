@@ -51,7 +51,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
         {
             // Brand data is fetched for the estimation tool only. The device list is split into
             // groups, and then the brand-level fields are copied onto the result.
-            var result = this.calculatorRepository.GetBrandCalculatorData<EstimationModuleData>(brandId, CalculatorType.EstimationTool);
+            var result = this.calculatorRepository.GetBrandCalculatorData<EstimationModuleData>(brandId, CalculatorType.Estimation);
             // The device categories in the stored data decide which list each device ends up in.
             EstimationBrandData data = GetEstimationBrandData(result?.EstimationDevices);
             data.BrandName = result.BrandName;
@@ -196,7 +196,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
 
             // Records are first selected by the estimation tool name and then narrowed to this
             // project. A null result from the repository leaves the list empty.
-            var calculations = this._estimationConfigRepository.ReadByToolName(CalculatorType.EstimationTool.ToString())?.Where(x => x.ProjectId == projectId).ToList();
+            var calculations = this._estimationConfigRepository.ReadByToolName(CalculatorType.Estimation.ToString())?.Where(x => x.ProjectId == projectId).ToList();
 
             if (calculations != null && calculations.Any())
             {

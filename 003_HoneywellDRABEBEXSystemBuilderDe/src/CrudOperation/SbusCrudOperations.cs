@@ -28,7 +28,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
         }
         public PanelDeviceIDetails GetPanelDeviceDetails(int brandId, int panelVariantId)
         {
-            SbusCalculatorData sbusCalculatorData = calculatorDataRepository.GetBrandCalculatorData<SbusCalculatorData>(brandId, CalculatorType.SbusCalculator);
+            SbusCalculatorData sbusCalculatorData = calculatorDataRepository.GetBrandCalculatorData<SbusCalculatorData>(brandId, CalculatorType.SBUS);
             // Any missing link (no data for the brand, no panel list, no matching variant) gives
             // null.
             var deviceDetails = sbusCalculatorData?.PanelDetails?.FirstOrDefault(a => a.PanelVariantId == panelVariantId);
@@ -41,7 +41,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
 
         public List<PanelOptionsViewModel> GetPanels(int brandId)
         {
-            SbusCalculatorData sbusCalculatorData = calculatorDataRepository.GetBrandCalculatorData<SbusCalculatorData>(brandId, CalculatorType.SbusCalculator);
+            SbusCalculatorData sbusCalculatorData = calculatorDataRepository.GetBrandCalculatorData<SbusCalculatorData>(brandId, CalculatorType.SBUS);
             // Null, not an empty list, means the brand has no bus calculator data or no panels.
             if (sbusCalculatorData == null)
             {
@@ -64,7 +64,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
         {
             List<CalculationViewModel> calculationList = new List<CalculationViewModel>();
             // A null result from the repository leaves the list empty instead of throwing.
-            List<SbusCalculatorDbConfig> configlist = sbusCalculatorRepository.ReadByToolName(CalculatorType.SbusCalculator.ToString())?.Where(x => x.ProjectId == projectId).ToList();
+            List<SbusCalculatorDbConfig> configlist = sbusCalculatorRepository.ReadByToolName(CalculatorType.SBUS.ToString())?.Where(x => x.ProjectId == projectId).ToList();
             if (configlist != null && configlist.Any())
             {
                 // Entries are grouped by brand within each stored calculation, so one calculation
@@ -178,7 +178,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                         // Asks for exactly one number. serialNumberList starts empty here, so
                         // nothing extra is excluded beyond what the common operation checks for
                         // this project and calculation.
-                        List<string> serialNumberNewList = this._commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.SbusCalculator, config.ProjectId, config.CalculationId, serialNumberList, 1);
+                        List<string> serialNumberNewList = this._commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.SBUS, config.ProjectId, config.CalculationId, serialNumberList, 1);
                         // If no number comes back, the entry keeps its current serial, which may
                         // be blank, and the details are added with both fields unset.
                         if (serialNumberNewList != null && serialNumberNewList.Count() > 0)

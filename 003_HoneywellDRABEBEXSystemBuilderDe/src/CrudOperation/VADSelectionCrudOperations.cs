@@ -58,7 +58,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
             var result = new List<CalculationViewModel>();
             // When the repository returns null or nothing for the project, an empty list is
             // returned, never null.
-            var calculations = _VADSelectionRepository.ReadByToolName(CalculatorType.VADSelectionCalculator.ToString())?
+            var calculations = _VADSelectionRepository.ReadByToolName(CalculatorType.VAD.ToString())?
                     .Where(x => x.ProjectId == projectId)
                     .ToList();
             if (calculations != null && calculations.Any())
@@ -141,7 +141,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                 {
                     // numbers starts empty here, so the request for one serial number is made with
                     // no numbers to leave out.
-                    var result = _commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.VADSelectionCalculator, config.ProjectId, config.CalculationId, numbers, 1);
+                    var result = _commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.VAD, config.ProjectId, config.CalculationId, numbers, 1);
                     // If no serial number comes back, the entry keeps its current serial number,
                     // which may be empty, and the reported details stay unset.
                     if (result != null && result.Count() > 0)

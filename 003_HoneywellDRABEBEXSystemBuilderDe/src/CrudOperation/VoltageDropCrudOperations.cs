@@ -74,7 +74,7 @@ public class VoltageDropCrudOperations : IVoltageDropCrudOperations
         List<CalculationViewModel> list = new List<CalculationViewModel>();
         // The null-conditional accepts a null result from the repository, which yields an empty
         // list.
-        IEnumerable<VoltageDropCalculatorDBConfig> configObjs = m_voltageDropCalculationDataRepository.ReadByToolName(CalculatorType.VOLTAGEDROP.ToString())?.Where(a => a.ProjectId == projetId);
+        IEnumerable<VoltageDropCalculatorDBConfig> configObjs = m_voltageDropCalculationDataRepository.ReadByToolName(CalculatorType.VoltageDrop.ToString())?.Where(a => a.ProjectId == projetId);
         if (configObjs != null && configObjs.Any())
         {
             // Records with no variants are dropped. The output has one entry per brand within each
@@ -137,7 +137,7 @@ public class VoltageDropCrudOperations : IVoltageDropCrudOperations
     }
     public List<PowerSupplyViewModel> GetPowerSupplyDetails(int brandId)
     {
-        VoltageDropCalculatorData data = calculatorRepository.GetBrandCalculatorData<VoltageDropCalculatorData>(brandId, CalculatorType.VOLTAGEDROP);
+        VoltageDropCalculatorData data = calculatorRepository.GetBrandCalculatorData<VoltageDropCalculatorData>(brandId, CalculatorType.VoltageDrop);
         WireDetails wireData = deviceSettingRepository.GetWireMasterDetails();
         List<PowerSupplyViewModel> viewState = new List<PowerSupplyViewModel>();
         foreach (PowerSource item in data.PowerSupply)
@@ -280,7 +280,7 @@ public class VoltageDropCrudOperations : IVoltageDropCrudOperations
 
                 // Numbers already handed out in this batch are passed in, so two configs in one
                 // save never receive the same number. Only the first free number is taken.
-                var serialNoList = _commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.VOLTAGEDROP, config.ProjectId, config.CalculationId, newserialNo);
+                var serialNoList = _commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.VoltageDrop, config.ProjectId, config.CalculationId, newserialNo, 1);
                 // If no free number comes back, the config keeps its serial number. The entry is
                 // still added, with OldSerialNo and NewSerialNo left unset.
                 if (serialNoList != null && serialNoList.Count() > 0)
@@ -305,7 +305,7 @@ public class VoltageDropCrudOperations : IVoltageDropCrudOperations
         double safetyFactor = SafetyFactor;
         double totalRushcurrent = 0;
         string powerSupplyName = config.PowerSupplyDetails.Name;
-        VoltageDropCalculatorData voltageDropCalculatorData = calculatorRepository.GetBrandCalculatorData<VoltageDropCalculatorData>(config.BrandId, CalculatorType.VOLTAGEDROP);
+        VoltageDropCalculatorData voltageDropCalculatorData = calculatorRepository.GetBrandCalculatorData<VoltageDropCalculatorData>(config.BrandId, CalculatorType.VoltageDrop);
         List<StrobeType> led1Caps = voltageDropCalculatorData.PowerSupply.Where(x => x.PowerSourceName == powerSupplyName).SelectMany(x => x.LED1Cap).ToList();
         List<StrobeType> xenons = voltageDropCalculatorData.PowerSupply.Where(x => x.PowerSourceName == powerSupplyName).SelectMany(x => x.Xenon).ToList();
         DeviceSettings<VoltageDropDeviceSettingDetails> deviceSetting = deviceSettingRepository.GetVoltageDropDeviceSetting();

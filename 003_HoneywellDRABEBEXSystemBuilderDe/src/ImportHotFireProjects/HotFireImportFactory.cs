@@ -98,7 +98,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ImportHotFireProject
                     CircuitAndDeviceViewModel circuitAndDevice = new CircuitAndDeviceViewModel();
 
                     // Only the first number returned is used for this entry.
-                    circuitAndDevice.SerialNo = _commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.VoltageDropCalculator, projectId, "", allSerialNumbers)[0];
+                    circuitAndDevice.SerialNo = _commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.VoltageDrop, projectId, "", allSerialNumbers, 1)[0];
 
                     circuitAndDevice.BrandId = _brandRepository.GetBrandId(powersource.Brand);
                     var supply = GetPowerSupplyDetails(circuitAndDevice.BrandId, powersource);
@@ -162,7 +162,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ImportHotFireProject
             string powerSourceName = powersource.ModelNumber + " " + powersource.WireClass;
             PowerSource powerSupply = null;
 
-            brandInfo = _calculatorRepository.GetBrandCalculatorData<VoltageDropCalculatorData>(brandId, CalculatorType.VoltageDropCalculator);
+            brandInfo = _calculatorRepository.GetBrandCalculatorData<VoltageDropCalculatorData>(brandId, CalculatorType.VoltageDrop);
             if (brandInfo == null)
             {
                 throw new Exception("User does not have access to the brand");
@@ -299,7 +299,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ImportHotFireProject
             {
                 Amps = CommonHelper.ToFloat(item.Amps),
                 Name = item.CircuitName,
-                voltCalcType = voltCalcType.BasedOnDevicesInCircuit,
+                voltCalcType = voltCalcType.pointToPoint,
                 WireClass = wireclass.ToString(),
                 WireGaugeSize = wiredetails.WireGuage.ToList().Where(a => a.Value == item.AWG).ToList().FirstOrDefault(),
                 WireType = new KeyValData(1, "Uncoated"),

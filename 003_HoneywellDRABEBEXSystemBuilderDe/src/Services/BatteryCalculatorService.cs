@@ -438,7 +438,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
                     {
                         Component = Localizer["battery-calculator-service.loop-calculation-result.loop"].Value + " \"" + loopConfig.LoopLabel + "\"",
                         Message = Localizer["battery-calculator-service.cable", loopConfig.LoopLabel].Value,
-                        Status = CalculatorValidationStatus.Warning,
+                        Status = CalculatorValidationStatus.Warn,
                         TimeOfValidation = DateTime.Now
                     };
                     loopConfig.ListOfValidationDetails.Add(validateDetails);
@@ -452,7 +452,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
                     {
                         Component = Localizer["battery-calculator-service.loop-calculation-result.loop"].Value+" " + loopConfig.LoopLabel,
                         Message = Localizer["battery-calculator-service.cable-length", loopConfig.LoopLabel].Value,
-                        Status = CalculatorValidationStatus.Warning,
+                        Status = CalculatorValidationStatus.Warn,
                         TimeOfValidation = DateTime.Now
                     };
                     loopConfig.ListOfValidationDetails.Add(validateDetails);
@@ -604,19 +604,19 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
 
             if (hasMaxPowerConsumption)
             {
-                batteryValidationDetails.Status = CalculatorValidationStatus.InValid;
+                batteryValidationDetails.Status = CalculatorValidationStatus.Fail;
                 batteryValidationDetails.Component = Localizer["battery-calculator-service.battery-usage"].Value ?? "";
                 batteryValidationDetails.Message = Localizer["battery-calculator-service.validationDetails.message.max"].Value ?? "";
             }
             else if (hasThreshold)
             {
-                batteryValidationDetails.Status = CalculatorValidationStatus.Warning;
+                batteryValidationDetails.Status = CalculatorValidationStatus.Warn;
                 batteryValidationDetails.Component = Localizer["battery-calculator-service.battery-usage"].Value ?? "";
                 batteryValidationDetails.Message = Localizer["battery-calculator-service.validationDetails.message.80"].Value ?? "";
             }
             else
             {
-                batteryValidationDetails.Status = CalculatorValidationStatus.Valid;
+                batteryValidationDetails.Status = CalculatorValidationStatus.Pass;
                 batteryValidationDetails.Component = Localizer["battery-calculator-service.battery-usage"].Value ?? "";
                 batteryValidationDetails.Message = Localizer["battery-calculator-service.validationDetails.message.all"].Value ?? "";
             }
@@ -642,14 +642,14 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
             var thresholdCurrent = overallResult.BatterySizeSelected * 0.8;
 
             // Case 1 : Invalid - Max Current Consumption 100
-            bool hasMaxPowerConsumption = overallResult.LoopResults.Any(a => a.ValidationStatus.Status == CalculatorValidationStatus.InValid) ||
-                                 overallResult.PanelResult.ValidationStatus.Status == CalculatorValidationStatus.InValid ||
+            bool hasMaxPowerConsumption = overallResult.LoopResults.Any(a => a.ValidationStatus.Status == CalculatorValidationStatus.Fail) ||
+                                 overallResult.PanelResult.ValidationStatus.Status == CalculatorValidationStatus.Fail ||
                                  overallResult.PanelResult.BatteryCapacityRequired > (overallResult.BatterySizeSelected / 1000) ||
                                  (totalCurrentConsumption > overallResult.BatterySizeSelected);
 
             //Case 2 - Battery Capacity
-            bool hasThreshold = overallResult.LoopResults.Any(a => a.ValidationStatus.Status == CalculatorValidationStatus.Warning) ||
-                        overallResult.PanelResult.ValidationStatus.Status == CalculatorValidationStatus.Warning ||
+            bool hasThreshold = overallResult.LoopResults.Any(a => a.ValidationStatus.Status == CalculatorValidationStatus.Warn) ||
+                        overallResult.PanelResult.ValidationStatus.Status == CalculatorValidationStatus.Warn ||
                         overallResult.PanelResult.BatteryCapacityRequired > (thresholdCurrent / 1000) ||
                         (totalCurrentConsumption > thresholdCurrent);
 
@@ -657,11 +657,11 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
             {
                 // Message precedence for an invalid result: an invalid loop first, then battery
                 // capacity, and only then total current.
-                bool hasLoop = overallResult.LoopResults.Any(a => a.ValidationStatus.Status == CalculatorValidationStatus.InValid);
-                validationDetails.Status = CalculatorValidationStatus.InValid;
+                bool hasLoop = overallResult.LoopResults.Any(a => a.ValidationStatus.Status == CalculatorValidationStatus.Fail);
+                validationDetails.Status = CalculatorValidationStatus.Fail;
                 if (hasLoop)
                 {
-                    LoopCalculationResult invalidLoop = overallResult.LoopResults.FirstOrDefault(a => a.ValidationStatus.Status == CalculatorValidationStatus.InValid);
+                    LoopCalculationResult invalidLoop = overallResult.LoopResults.FirstOrDefault(a => a.ValidationStatus.Status == CalculatorValidationStatus.Fail);
                     validationDetails.Component = Localizer["battery-calculator-service.loop-calculation-result.loop"].Value ?? "";
                     validationDetails.Message = Localizer["battery-calculator-service.validationDetails.message.loop"].Value ?? "";
                 }
@@ -678,15 +678,15 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
             }
             else if (hasThreshold)
             {
-                bool hasLoop = overallResult.LoopResults.Any(a => a.ValidationStatus.Status == CalculatorValidationStatus.Warning);
-                validationDetails.Status = CalculatorValidationStatus.Valid;
+                bool hasLoop = overallResult.LoopResults.Any(a => a.ValidationStatus.Status == CalculatorValidationStatus.Warn);
+                validationDetails.Status = CalculatorValidationStatus.Pass;
 
                 string warningMessage = Localizer["battery-calculator-service.loop-calculation-result.loop-power-consumption.third"].Value ?? "";
                 if (hasLoop)
                 {
                     // Every loop with a warning overwrites Component and Message in turn, so the
                     // message of the last warning loop in LoopResults is the one returned.
-                    overallResult.LoopResults.Where(x=>x.ValidationStatus.Status == CalculatorValidationStatus.Warning)?.ToList().ForEach(x =>
+                    overallResult.LoopResults.Where(x=>x.ValidationStatus.Status == CalculatorValidationStatus.Warn)?.ToList().ForEach(x =>
                     {
                         validationDetails.Component = Localizer["battery-calculator-service.loop-calculation-result.loop"].Value ?? "";
                         // The loop's own message is appended, lowercased, only when it contains
@@ -716,7 +716,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
             }
             else
             {
-                validationDetails.Status = CalculatorValidationStatus.Valid;
+                validationDetails.Status = CalculatorValidationStatus.Pass;
                 validationDetails.Component = Localizer["battery-calculator-service.validationDetails.message.component.overall"].Value ?? "";
                 validationDetails.Message = Localizer["battery-calculator-service.validationDetails.message.overall"].Value ?? "";
             }
@@ -950,7 +950,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
 
         public string SaveCalculationConfig(ExportImportProjectInfo<BatteryCalculatorInputConfig> config)
         {
-            string calculationId = _commonCrudOperations.GetCalculationId(config.ProjectId, config.ExportInputConfig.BrandId, CalculatorType.BatteryCalc);
+            string calculationId = _commonCrudOperations.GetCalculationId(config.ProjectId, config.ExportInputConfig.BrandId, CalculatorType.Battery);
             config.CalculationId = calculationId;
             // Panel module and loop device counts are rebuilt into CalculationParamters lists on
             // each save. Any lists already there are replaced.
@@ -1001,7 +1001,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
             {
                 // Serials already handed out are passed in, so each imported calculation gets a
                 // different number within this import.
-                string serialno = _commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.BatteryCalc, config.ProjectId, config.Id, serialnumber, 1)[0];
+                string serialno = _commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.Battery, config.ProjectId, config.Id, serialnumber, 1)[0];
                 serialnumber.Add(CommonHelper.ToInt32(serialno));
                 header.SerialNo = serialno.ToString();
                 // An imported Notifier EN Inspire calculation is moved to the E15 variant. A zero
@@ -1238,7 +1238,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
 
             // The open-loop protocol uses the OPAL duty factor and every other protocol uses the
             // CLIP one.
-            loopConfig.LoopDutyFactor = loopConfig.LoopProtocol == LoopProtocolForCalculator.OpenLoop ? validations.OpalProtocolLoopDutyFactor : validations.ClipProtocolLoopDutyFactor;
+            loopConfig.LoopDutyFactor = loopConfig.LoopProtocol == LoopProtocolForCalculator.OPAL ? validations.OpalProtocolLoopDutyFactor : validations.ClipProtocolLoopDutyFactor;
             loopConfig.DeviceMinVoltage = validations.DeviceMinVoltage;
             loopConfig.IsolatorCurrent = validations.IsolatorCurrent;
             loopConfig.IsolatorResistance = validations.IsolatorResistance;

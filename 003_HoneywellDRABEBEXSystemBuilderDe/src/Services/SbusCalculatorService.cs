@@ -105,7 +105,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services {
                 resultSbus.SbusId = config.SbusId;
                 resultSbus.SbusName = config.SbusName;
                 // The status is stored as the enum name, for example "Pass" or "Fail".
-                resultSbus.Status = calculationResult.IsValid ? CalculatorStatus.Pass.ToString() : CalculatorStatus.Fail.ToString();
+                resultSbus.Status = calculationResult.IsValid ? CalculatorValidationStatus.Pass.ToString() : CalculatorValidationStatus.Fail.ToString();
                 resultSbus.DeviceResults = calculationResult.deviceResults;
                 sbusResult.Add(resultSbus);
             }
@@ -170,10 +170,10 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services {
         /// <param name="inputConfig">input config</param>
         /// <returns>calculation id</returns>
         public string SaveSbusCalculationConfig(ExportImportProjectInfo<SbusCalculatorInputConfig> inputConfig) {
-            // The id is keyed by project, brand and the SBUSloop type, and it overwrites any
+            // The id is keyed by project, brand and the SBUS type, and it overwrites any
             // CalculationId already on the input.
             string id = this._commonCrudOperations.GetCalculationId(
-                inputConfig.ProjectId, inputConfig.ExportInputConfig.BrandId, CalculatorType.SBUSloop);
+                inputConfig.ProjectId, inputConfig.ExportInputConfig.BrandId, CalculatorType.SBUS);
             inputConfig.CalculationId = id;
             return JsonConvert.SerializeObject(this._sbusCrudOperations.SaveSbusCalculationConfig(inputConfig));
         }

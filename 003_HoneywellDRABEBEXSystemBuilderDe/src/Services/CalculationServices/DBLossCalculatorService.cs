@@ -98,7 +98,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
             {
                 // Asks for one serial number at a time and takes the first entry of the returned
                 // list.
-                string newSerialno = commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.DBLossCalculator, config.ProjectId, config.Id, serialList, 1)[0];
+                string newSerialno = commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.dBLoss, config.ProjectId, config.Id, serialList, 1)[0];
                 // CommonHelper.ToInt32 turns the serial string into the number that is added to
                 // serialList.
                 serialList.Add(CommonHelper.ToInt32(newSerialno));
@@ -148,10 +148,10 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                     double deviceitem_dBLoss = 0;
                     double deviceitem_dBAtDevice = 0;
                     float wireLength = 0.0f;
-                    // In DurateToLoss mode the whole circuit is treated as one lumped load. All
+                    // In Lumpsum mode the whole circuit is treated as one lumped load. All
                     // wire lengths and watts are summed, one loss is computed from the totals, and
                     // that same loss is stamped onto every device.
-                    if (circuitDetails.dBCalcType == DBCalcType.DurateToLoss)
+                    if (circuitDetails.dBCalcType == DBCalcType.Lumpsum)
                     {
                         if (circuitDetails.Devices.Count() > 0)
                         {
@@ -223,15 +223,15 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                                 };
                                 deviceConfigs.Add(deviceConfig);
                             }
-                            circuitDetails.dBCalcType = DBCalcType.DurateToLoss;
+                            circuitDetails.dBCalcType = DBCalcType.Lumpsum;
                         }
                     }
                     else
                     {
-                        // In LossToDurate mode the loss is computed cumulatively per device. Each
+                        // In PointToPoint mode the loss is computed cumulatively per device. Each
                         // step uses the wire length and watts summed up to and including that
                         // device, so the order of Devices matters.
-                        if (circuitDetails.dBCalcType == DBCalcType.LossToDurate)
+                        if (circuitDetails.dBCalcType == DBCalcType.PointToPoint)
                         {
                             if (circuitDetails.Devices.Count() > 0)
                             {
@@ -290,7 +290,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                                     };
                                     deviceConfigs.Add(deviceConfig);
                                 }
-                                circuitDetails.dBCalcType = DBCalcType.LossToDurate;
+                                circuitDetails.dBCalcType = DBCalcType.PointToPoint;
                             }
                         }
                     }
@@ -341,7 +341,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
             configsts.ProjectId = config.ProjectId;
             // The calculation id is resolved from the project, the brand and the calculator type,
             // and is not taken from the request.
-            string res = commonCrudOperations.GetCalculationId(config.ProjectId, brandid, CalculatorType.DBLossCalculator);
+            string res = commonCrudOperations.GetCalculationId(config.ProjectId, brandid, CalculatorType.dBLoss);
 
             configsts.CalculationId = res;
             configsts.Refresh = config.Refresh;
@@ -374,7 +374,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                 double deviceitem_dBAtDevice = 0;
                 double systemVoltage = config.SystemVoltage;
                 float wirelength = 0.0f;
-                if (circuitDetails.dBCalcType == DBCalcType.DurateToLoss)
+                if (circuitDetails.dBCalcType == DBCalcType.Lumpsum)
                 {
                     if (circuitDetails.Devices.Count() > 0)
                     {
@@ -420,12 +420,12 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                             };
                             deviceConfigs.Add(deviceConfig);
                         }
-                        circuitDetails.dBCalcType = DBCalcType.DurateToLoss;
+                        circuitDetails.dBCalcType = DBCalcType.Lumpsum;
                     }
                 }
                 else
                 {
-                    if (circuitDetails.dBCalcType == DBCalcType.LossToDurate)
+                    if (circuitDetails.dBCalcType == DBCalcType.PointToPoint)
                     {
                         if (circuitDetails.Devices.Count() > 0)
                         {
@@ -471,7 +471,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                                 };
                                 deviceConfigs.Add(deviceConfig);
                             }
-                            circuitDetails.dBCalcType = DBCalcType.LossToDurate;
+                            circuitDetails.dBCalcType = DBCalcType.PointToPoint;
                         }
                     }
                 }
@@ -644,7 +644,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
         {
             int brandid = config?.ExportInputConfig?.Count > 0 ? config.ExportInputConfig[0].BrandId : 0;
             // config is dereferenced here, even though the line above checks it for null.
-            string res = commonCrudOperations.GetCalculationId(config.ProjectId, brandid, CalculatorType.DBLossCalculator);
+            string res = commonCrudOperations.GetCalculationId(config.ProjectId, brandid, CalculatorType.dBLoss);
             config.CalculationId = res;
             return JsonConvert.SerializeObject(dbLossCalcCrudOperations.SaveDBLossCalculatorInputConfig(config));
         }

@@ -104,7 +104,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
             // The calculation id is looked up from project, brand and calculator type before
             // saving, so the saved record carries that id rather than any id the caller put on
             // inputConfig.
-            var calculationId = _commonCrudOperations.GetCalculationId(inputConfig.ProjectId, inputConfig.ExportInputConfig.BrandId, CalculatorType.VADSelection);
+            var calculationId = _commonCrudOperations.GetCalculationId(inputConfig.ProjectId, inputConfig.ExportInputConfig.BrandId, CalculatorType.VAD);
             inputConfig.CalculationId = calculationId;
             // Must run after the id is assigned, since the save uses inputConfig as updated above.
             return _vADSelectionCrudOperation.SaveVADSelectionInputConfig(inputConfig);
@@ -120,7 +120,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
         {
             // Always asks for VADSelection data for the given brand, whatever type the input
             // config carries.
-            List<DeviceInfo> deviceInfoList = _vADSelectionCrudOperation.GetBrandCalculatorData(inputConfig.BrandId, Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Enumerations.CalculatorType.VADSelection);
+            List<DeviceInfo> deviceInfoList = _vADSelectionCrudOperation.GetBrandCalculatorData(inputConfig.BrandId, Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Enumerations.CalculatorType.VAD);
 
             return deviceInfoList;
         }

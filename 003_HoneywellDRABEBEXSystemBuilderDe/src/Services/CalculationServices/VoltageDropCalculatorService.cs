@@ -151,7 +151,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
             {
                 // Serial numbers already handed out in this batch are passed back in, which keeps
                 // every imported entry's number distinct. One number is requested per entry.
-                string serialNo = commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.VoltageDropCalculator, config.ProjectId, config.Id, serialNoList, 1)[0];
+                string serialNo = commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.VoltageDrop, config.ProjectId, config.Id, serialNoList, 1)[0];
                 serialNoList.Add(CommonHelper.ToInt32(serialNo));
                 voltageDrop.SerialNo = serialNo.ToString();
             }
@@ -210,7 +210,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                 if (newConfig.Circuits != null)
                     foreach (var circuit in newConfig.Circuits)
                     {
-                        var remainingVoltage = newConfig.NominalVoltage;
+                        double remainingVoltage = newConfig.NominalVoltage;
 
                         List<VoltageDropDeviceSettings> deviceConfig = new();
                         float circuitCurrentDrawn = 0f;
@@ -273,7 +273,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
 
             var exportConfig = new ExportImportProjectInfo<List<VoltageDropCalculationConfig>>() { ExportInputConfig = result };
 
-            var calcualtionId = commonCrudOperations.GetCalculationId(projectId, brandId, CalculatorType.VoltageDropCalculator);
+            var calcualtionId = commonCrudOperations.GetCalculationId(projectId, brandId, CalculatorType.VoltageDrop);
             exportConfig.CalculationId = calcualtionId;
             exportConfig.ProjectId = projectId;
             return exportConfig;
@@ -381,7 +381,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
 
             foreach (var circuit in config.Circuits)
             {
-                var remainingVoltage = config.NominalVoltage;
+                double remainingVoltage = config.NominalVoltage;
 
                 List<VoltageDropDeviceSettings> deviceConfig = new();
                 float circuitCurrentDrawn = 0f;
@@ -389,7 +389,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                 float deviceCurrent = 0;
                 float wirelength = 0;
 
-                if (voltCalcType.Serial == circuit.voltCalcType)
+                if (voltCalcType.pointToPoint == circuit.voltCalcType)
                 {
                     if (circuit.Devices.Count() > 0)
                     {
@@ -417,7 +417,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                         }
                     }
                 }
-                else if (voltCalcType.Parallel == circuit.voltCalcType)
+                else if (voltCalcType.nLoad == circuit.voltCalcType)
                 {
                     if (circuit.Devices.Count() > 0)
                     {
@@ -461,7 +461,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                         }
                     }
                 }
-                else if (voltCalcType.Common == circuit.voltCalcType)
+                else if (voltCalcType.centralLoad == circuit.voltCalcType)
                 {
                     if (circuit.Devices.Count() > 0)
                     {
@@ -660,7 +660,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
         {
             // The brand comes from the first entry, or 0 when there are no entries.
             var brandId = config?.ExportInputConfig?.Count > 0 ? config.ExportInputConfig[0].BrandId : 0;
-            var calcualtionId = commonCrudOperations.GetCalculationId(config.ProjectId, brandId, CalculatorType.VoltageDropCalculator);
+            var calcualtionId = commonCrudOperations.GetCalculationId(config.ProjectId, brandId, CalculatorType.VoltageDrop);
             config.CalculationId = calcualtionId;
             return JsonConvert.SerializeObject(voltageDropCrudOperations.SaveVoltageDropInputConfig(config));
         }

@@ -52,20 +52,20 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.BatteryCa
             double maxPowerThresholdMargin = BatterySizeSelected * 0.80;
             if (maxCurrent > BatterySizeSelected)
             {
-                ValidationStatus.Status = CalculatorValidationStatus.Invalid;
+                ValidationStatus.Status = CalculatorValidationStatus.Fail;
                 ValidationStatus.Component = "Panel";
                 ValidationStatus.Message = $"Current of {maxCurrent} mA is beyond threshold of {BatterySizeSelected} mA";
             }
             else if (maxCurrent > maxPowerThresholdMargin)
             {
-                ValidationStatus.Status = CalculatorValidationStatus.Warning;
+                ValidationStatus.Status = CalculatorValidationStatus.Warn;
                 ValidationStatus.Component = "Panel";
                 ValidationStatus.Message = $"Current of {maxCurrent} mA is above the 80% of maximum battery capacity: {BatterySizeSelected} mA";
             }
             else
             {
                 // No Message is set here, so a Valid status leaves Message null.
-                ValidationStatus.Status = CalculatorValidationStatus.Valid;
+                ValidationStatus.Status = CalculatorValidationStatus.Pass;
                 ValidationStatus.Component = "Panel";
             }
         }

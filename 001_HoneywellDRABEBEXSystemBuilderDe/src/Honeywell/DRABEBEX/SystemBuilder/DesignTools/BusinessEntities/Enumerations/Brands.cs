@@ -6,6 +6,9 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Enumerat
     public enum Brands
     {
         Notifier = 1,        
-        Gent = 2        
+        Gent = 2,
+        FireLite = 3,
+        Gamewell = 4,
+        Honeywell = 10
     }
 }

@@ -187,7 +187,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities
             else if (LoopPeakAlarmCurrent > maxLoopCurrentValue)
             {
                 ValidationStatus.Component = "Loop";
-                ValidationStatus.Status = CalculatorValidationStatus.Issue;
+                ValidationStatus.Status = CalculatorValidationStatus.Warn;
                 // With sounders the message reports the fault-free cable length rather than the
                 // loop limit.
                 if (IsAnyAVDevicePresent)
@@ -241,7 +241,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities
             {
                 loopValidationDetails = new ValidationDetails();
                 loopValidationDetails.Component = "Loop";
-                loopValidationDetails.Status = CalculatorValidationStatus.Issue;
+                loopValidationDetails.Status = CalculatorValidationStatus.Warn;
                 loopValidationDetails.Message = Localizer["loop-message-80", InputConfigurationUsed.LoopLabel, Math.Round(maxLoopCurrentAllowed, 2)].Value;
                 ValidationList.Add(loopValidationDetails);
             }
@@ -264,7 +264,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities
                 {
                     sounderValidationDetails = new ValidationDetails();
                     sounderValidationDetails.Component = "Loop";
-                    sounderValidationDetails.Status = CalculatorValidationStatus.Issue;
+                    sounderValidationDetails.Status = CalculatorValidationStatus.Warn;
                     sounderValidationDetails.Message = Localizer["loop-message-sounders", Math.Round(MaxCableLengthForGivenLoopNoFaults, 2)].Value;
                     ValidationList.Add(sounderValidationDetails);
                 }
