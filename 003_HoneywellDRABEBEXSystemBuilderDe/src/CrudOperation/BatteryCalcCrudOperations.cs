@@ -644,7 +644,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
             return panelAndDeviceRepository.GetAllObjects<PanelElectricalBasics>();
         }
 
-        public ValidationSettings GetValidationSettings()
+        public DAL.Repositories.ValidationSettings GetValidationSettings()
         {
             return panelAndDeviceRepository.GetValidationSettings();
         }

@@ -138,7 +138,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
         public List<BatteryStandard> GetBatteryStandards();
         public CableType[] GetCableTypes();
         public PanelElectricalBasics[] GetPanelBasics();
-        public ValidationSettings GetValidationSettings();
+        public DAL.Repositories.ValidationSettings GetValidationSettings();
         /// <summary>
         /// Has the same optional protocol and device family filters as GetModulesAndDevices with a
         /// panel variant id. Leaving both null means no filter is passed.

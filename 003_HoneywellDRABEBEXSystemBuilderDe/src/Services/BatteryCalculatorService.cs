@@ -423,7 +423,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
 
         private void ApplyDefaultsWhereRequired(BatteryCalculationConfig batteryCalcConfig)
         {
-            DefaultConfigSettings defaultSettings = new DefaultConfigSettings();
+            BusinessEntities.Entities.DefaultConfigSettings defaultSettings = new BusinessEntities.Entities.DefaultConfigSettings();
             foreach (LoopCalculationConfig loopConfig in batteryCalcConfig.ConfigOfLoopsAttached)
             {
                 // The validation list starts empty on every call, so only the warnings raised here
