@@ -1,3 +1,6 @@
+// The tests share one temp HOME, one cloud stand-in and one design-tools API, so they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DRABEBEX.Tests.Support
 {
     using System;
