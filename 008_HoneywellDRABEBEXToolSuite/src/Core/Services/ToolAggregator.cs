@@ -125,37 +125,37 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services
             IToolService ToolService = null;
             switch (calculatorType)
             {
-                case CalculatorType.BatteryDesignTool:
+                case CalculatorType.Battery:
                     calculationSummary.ParameterNameHeader = Localizer["project-builder.panel-variant-name"].Value ?? "";
                     Url = ApiRoutes.getbatteryCalculationSummary;
                     ToolService = _designToolService;
                     break;
-                case CalculatorType.PowerSourceDesignTool:
+                case CalculatorType.VoltageDrop:
                     calculationSummary.ParameterNameHeader = Localizer["project-builder.power-source-name"].Value ?? "";
                     Url = ApiRoutes.getVoltageDropCalculationSummary;
                     ToolService = _designToolService;
                     break;
-                case CalculatorType.AmplifierDesignTool:
+                case CalculatorType.dBLoss:
                     calculationSummary.ParameterNameHeader = Localizer["project-builder.amplifier-name"].Value ?? "";
                     Url = ApiRoutes.getDBLossCalculationSummary;
                     ToolService = _designToolService;
                     break;
-                case CalculatorType.SBUSPanelDesignTool:
+                case CalculatorType.SBUS:
                     calculationSummary.ParameterNameHeader = Localizer["project-builder.panel-name"].Value ?? "";
                     Url = ApiRoutes.getSBUSCalculationSummary;
                     ToolService = _designToolService;
                     break;
-                case CalculatorType.VADSelectionTool:
+                case CalculatorType.VAD:
                     calculationSummary.ParameterNameHeader = Localizer["project-builder.name"].Value ?? "";
                     Url = ApiRoutes.getVADSelectionSummary;
                     ToolService = _designToolService;
                     break;
-                case CalculatorType.ConfigurationTool:
+                case CalculatorType.Configurator:
                     calculationSummary.ParameterNameHeader = Localizer["project-builder.panel-variant-name"].Value?? "";
                     Url = ApiRoutes.getConfiguratorCalculationSummary;
                     ToolService = _estimationToolService;
                     break;
-                case CalculatorType.EstimationTool:
+                case CalculatorType.Estimation:
                     calculationSummary.ParameterNameHeader = Localizer["project-builder.estimation-name"].Value ?? "";
                     Url = ApiRoutes.getEstimationCalculationSummary;
                     ToolService = _estimationToolService;

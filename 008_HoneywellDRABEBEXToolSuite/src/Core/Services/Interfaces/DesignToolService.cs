@@ -3,7 +3,6 @@ using Honeywell.DRABEBEX.ToolSuite.BusinessEntities;
 using Honeywell.DRABEBEX.ToolSuite.BusinessEntities.Enum;
 using Honeywell.DRABEBEX.ToolSuite.Core.API;
 using Honeywell.DRABEBEX.ToolSuite.Core.Localization;
-using Honeywell.DRABEBEX.ToolSuite.Core.Tools;
 using Honeywell.DRABEBEX.ToolSuite.Core.ViewModels;
 using Honeywell.DRABEBEX.ToolSuite.DAL.Repositories.Interfaces;
 using Honeywell.DRABEBEX.ToolSuite.Logging;

@@ -19,9 +19,8 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces
         public LocalStorageService(ILogger logger)
         {
             AccessLockObject = new object();
-            // The trailing backslash lets callers pass a bare relative file path, for example
-            // "<LocalAppData>\DRABEBEXToolSuite\" plus "x.json".
-            LocalStoragePath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\DRABEBEXToolSuite\";
+            // Callers pass a path relative to "<LocalAppData>/DRABEBEXToolSuite", for example "x.json".
+            LocalStoragePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "DRABEBEXToolSuite");
             _logger = logger;
         }
 

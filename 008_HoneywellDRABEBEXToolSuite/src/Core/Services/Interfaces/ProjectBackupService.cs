@@ -29,11 +29,11 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces
         private readonly IConfiguration _configuration;
         private readonly IProjectRepository _projectRepository;
         private readonly string designToolAPIUrl;
-        private const string VDCalculatorProjectsFolder = @"\VoltageCalculator";
-        private const string batteryCalculatorProjectsFolder = @"\BatteryCalculator";
-        private const string DBCalculatorProjectsFolder = @"\DblossCalculator";
-        private const string ConfigCalculatorProjectsFolder = @"\Configurator";
-        private readonly string oldProjectsBackupDirectory = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\DRABEBEXToolSuite\ProjectsBackup";
+        private const string VDCalculatorProjectsFolder = "/VoltageCalculator";
+        private const string batteryCalculatorProjectsFolder = "/BatteryCalculator";
+        private const string DBCalculatorProjectsFolder = "/DblossCalculator";
+        private const string ConfigCalculatorProjectsFolder = "/Configurator";
+        private readonly string oldProjectsBackupDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "DRABEBEXToolSuite", "ProjectsBackup");
 
 
         public ProjectBackupService(IAuthService authService, ILogger logger, IProjectRepository projectRepository, IConfiguration configuration)
@@ -73,8 +73,8 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces
         {
             string oid = _authService.GetUserOid();
 
-            // The folder constants begin with a backslash, so simple concatenation gives
-            // "<UserProfile>\VoltageCalculator".
+            // The folder constants begin with a slash, so simple concatenation gives
+            // "<UserProfile>/VoltageCalculator".
             var filepath = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + toolProjectFolder;
 
             if (Directory.Exists(filepath))
@@ -154,22 +154,21 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces
         /// </summary>
         private void SaveToBackUpFolder(string toolProjectFolder, FileInfo projectfile)
         {
-            // Because toolProjectFolder starts with a backslash, this path contains a doubled
-            // separator, which Windows accepts.
-            var backupDirectory = oldProjectsBackupDirectory + @"\" + toolProjectFolder;
+            // toolProjectFolder starts with a slash, so it is appended as a subfolder.
+            var backupDirectory = oldProjectsBackupDirectory + toolProjectFolder;
             if (!Directory.Exists(backupDirectory))
             {
                 Directory.CreateDirectory(backupDirectory);
             }
             // A file of the same name already in the backup folder is never overwritten. The moved
             // file gets a timestamp prefix instead.
-            if (!File.Exists(backupDirectory + @"\" + projectfile.Name))
+            if (!File.Exists(Path.Combine(backupDirectory, projectfile.Name)))
             {
-                projectfile.MoveTo(backupDirectory + @"\" + projectfile.Name);
+                projectfile.MoveTo(Path.Combine(backupDirectory, projectfile.Name));
             }
             else
             {
-                projectfile.MoveTo(backupDirectory + @"\" + DateTime.Now.ToString("yyyyMMddHHmmffff") + "_" + projectfile.Name);
+                projectfile.MoveTo(Path.Combine(backupDirectory, DateTime.Now.ToString("yyyyMMddHHmmffff") + "_" + projectfile.Name));
             }
         }
 
@@ -185,19 +184,19 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces
             XElement inputConfigElement;
             switch (calculator)
             {
-                case CalculatorType.BatteryCalculator:
+                case CalculatorType.Battery:
                 case CalculatorType.Configurator:
                     // These tools already store ExportInputConfig under the root, so it is reused
                     // as it is. If it is absent, null is passed, which XElement ignores.
                     inputConfigElement = projectDoc.Root.Element(Constants.ExportInputConfig);
                     break;
-                case CalculatorType.DBLossCalculator:
+                case CalculatorType.dBLoss:
                     // If no config element is found, an empty one is sent so the payload still
                     // contains a config for the service.
                     var dblosselement = projectDoc.Root.Descendants(Constants.dblossConfig).Count() > 0 ? projectDoc.Root.Descendants(Constants.dblossConfig) : new List<XElement>() { new XElement(Constants.dblossConfig, "") };
                     inputConfigElement = new XElement(Constants.ExportInputConfig, dblosselement);
                     break;
-                case CalculatorType.VoltageDropCalculator:
+                case CalculatorType.VoltageDrop:
                     var vdElement = projectDoc.Root.Descendants(Constants.vdconfig).Count() > 0 ? projectDoc.Root.Descendants(Constants.vdconfig) : new List<XElement>() { new XElement(Constants.vdconfig, "") };
                     inputConfigElement = new XElement(Constants.ExportInputConfig, vdElement);
                     break;
@@ -220,23 +219,23 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces
         private CalculatorType GetToolType(string toolProjectFolder)
         {
 
-            // Matching is exact against the constants, including the leading backslash.
+            // Matching is exact against the constants, including the leading slash.
             switch (toolProjectFolder)
             {
                 case batteryCalculatorProjectsFolder:
-                    return CalculatorType.BatteryCalculator;
+                    return CalculatorType.Battery;
 
                 case VDCalculatorProjectsFolder:
-                    return CalculatorType.VoltageDropCalculator;
+                    return CalculatorType.VoltageDrop;
 
                 case DBCalculatorProjectsFolder:
-                    return CalculatorType.DBLossCalculator;
+                    return CalculatorType.dBLoss;
 
                 case ConfigCalculatorProjectsFolder:
                     return CalculatorType.Configurator;
             }
-            // Any folder not listed falls back to BatteryCalculator.
-            return CalculatorType.BatteryCalculator;
+            // Any folder not listed falls back to Battery.
+            return CalculatorType.Battery;
         }
 
         /// <summary>
@@ -249,13 +248,13 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces
             string result = string.Empty;
             switch (calculatorType)
             {
-                case CalculatorType.VoltageDropCalculator:
+                case CalculatorType.VoltageDrop:
                     result = ApiRoutes.saveoldvoltagedropprojects;
                     break;
-                case CalculatorType.BatteryCalculator:
+                case CalculatorType.Battery:
                     result = ApiRoutes.savebatteryCalculation;
                     break;
-                case CalculatorType.DBLossCalculator:
+                case CalculatorType.dBLoss:
                     result = ApiRoutes.saveolddblossprojects;
                     break;
                 case CalculatorType.Configurator:

@@ -1,0 +1,13 @@
+using Honeywell.DRABEBEX.ToolSuite.Core.ViewModels;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces
+{
+    public interface IEstimationToolService : IToolService
+    {
+        Task<List<string>> GetEnabledToolsListAsync();
+
+        Task UpdateEnableStatus(ToolViewModel toolViewModel);
+    }
+}
