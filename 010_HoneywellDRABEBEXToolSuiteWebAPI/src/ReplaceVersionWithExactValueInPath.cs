@@ -14,7 +14,7 @@ namespace Honeywell.DRABEBEX.ToolSuite.WebAPI.Server
         public void Apply(Microsoft.OpenApi.Models.OpenApiDocument swaggerDoc, Swashbuckle.AspNetCore.SwaggerGen.DocumentFilterContext context)
         {
             // Turns "v{version}" into the document's version, e.g. "api/v{version}/tool" with
-            // version "1" becomes "api/v1/tool". Two paths that end up the same would make
+            // version "v1" becomes "api/v1/tool". Two paths that end up the same would make
             // ToDictionary throw.
             var paths = swaggerDoc.Paths.ToDictionary(path => path.Key.Replace("v{version}", swaggerDoc.Info.Version), path => path.Value);
             // The keys have to be rebuilt because a path's key cannot be renamed in place.
