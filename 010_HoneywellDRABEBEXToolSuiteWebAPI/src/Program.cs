@@ -1,7 +1,6 @@
 using DryIoc;
 using Honeywell.DRABEBEX.ToolSuite.Core.Localization;
 using Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces;
-using Honeywell.DRABEBEX.ToolSuite.DAL;
 using Honeywell.DRABEBEX.ToolSuite.WebAPI.Server;
 using Honeywell.DRABEBEX.ToolSuite.WebAPI.Server.Extensions;
 using Microsoft.AspNetCore.Builder;
@@ -14,13 +13,6 @@ using Microsoft.OpenApi.Models;
 // Tool-suite API: the services live in the DryIoc container; ASP.NET hands in what the host
 // supplies and takes the controllers' services from the container.
 var builder = WebApplication.CreateBuilder(args);
-
-// A setting may move the database folder (default: LocalApplicationData/DRABEBEXToolSuiteDB).
-var databaseDirectory = builder.Configuration["AppSettings:DatabaseDirectory"];
-if (!string.IsNullOrEmpty(databaseDirectory))
-{
-    DbManager.SharedInstance.DbDirectory = databaseDirectory;
-}
 
 var container = new Container();
 container.RegisterDataStore();

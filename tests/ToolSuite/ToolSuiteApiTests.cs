@@ -13,7 +13,6 @@ namespace DRABEBEX.Tests.ToolSuite
     {
         private static WebApplicationFactory<ToolsController> Start(string designToolsApiUrl) =>
             new WebApplicationFactory<ToolsController>().WithWebHostBuilder(b => b
-                .UseSetting("AppSettings:DatabaseDirectory", Directory.CreateTempSubdirectory().FullName)
                 .UseSetting("ConnectionStrings:designToolsAPIUrl", designToolsApiUrl)
                 .UseSetting("ConnectionStrings:estimationToolsAPIUrl", designToolsApiUrl));
 
