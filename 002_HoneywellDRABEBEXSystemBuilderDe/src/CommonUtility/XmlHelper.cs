@@ -5,6 +5,7 @@ using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.BatteryCalculator;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.Configurator;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.DBCalculator;
+using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.EstimationTool;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.SBUSCalculator;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.VADSelectionCalculator;
 using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.VoltageDropCalculator;
@@ -29,7 +30,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility
                 typeof(DBLossCalculatorDBConfig),
                 typeof(VoltageDropCalculatorDBConfig),
                 typeof(SbusCalculatorDbConfig),
-                typeof(VADSelectionDBConfig)
+                typeof(VADSelectionDBConfig),
+                typeof(EstimationCalculatorDBConfig)
             });
 
             // The document is rebuilt from the stream, so the result is the InnerXml text of the

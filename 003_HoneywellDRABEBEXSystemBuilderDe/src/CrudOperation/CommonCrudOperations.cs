@@ -326,6 +326,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                             var ctx = dt as Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.BatteryCalculator.BatteryCalculatorDBConfig;
                             foreach (var batteryCalculatorInputConfig in ctx.batteryCalculatorInputConfigs)
                             {
+                                designTool = new ToolSuiteProjectViewModel();
                                 designTool.BrandId = batteryCalculatorInputConfig.BrandId;
                                 // The brand name is looked up once per input config, so large
                                 // calculations mean many repository calls.
@@ -343,6 +344,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                             var dbctx = dt as Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.DBCalculator.DBLossCalculatorDBConfig;
                             foreach (var dbCalcInputConfig in dbctx.dBLossCalculationConfigs)
                             {
+                                designTool = new ToolSuiteProjectViewModel();
                                 designTool.BrandId = dbCalcInputConfig.BrandId;
                                 designTool.BrandName = brandRepository.GetBrandName(dbCalcInputConfig.BrandId);
                                 designTool.CalculationId = dbctx.Id;
@@ -356,6 +358,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                             var vdctx = dt as VoltageDropCalculatorDBConfig;
                             foreach (VoltageDropCalculationConfig voltageDropInputConfig in vdctx.voltageDropCalculationConfigs)
                             {
+                                designTool = new ToolSuiteProjectViewModel();
                                 designTool.BrandId = voltageDropInputConfig.BrandId;
                                 designTool.BrandName = brandRepository.GetBrandName(voltageDropInputConfig.BrandId);
                                 designTool.CalculationId = vdctx.Id;
@@ -369,6 +372,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                             var sbusctx = dt as SbusCalculatorDbConfig;
                             foreach (var sbusCalculatorInputConfig in sbusctx.sbusCalculatorInputConfigs)
                             {
+                                designTool = new ToolSuiteProjectViewModel();
                                 designTool.BrandId = sbusCalculatorInputConfig.BrandId;
                                 designTool.BrandName = brandRepository.GetBrandName(sbusCalculatorInputConfig.BrandId);
                                 designTool.CalculationId = sbusctx.Id;
@@ -382,6 +386,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                             var vadctx = dt as VADSelectionDBConfig;
                             foreach (VADSelectionInputConfig vADSelectionInputConfig in vadctx.VADSelectionInputConfigs)
                             {
+                                designTool = new ToolSuiteProjectViewModel();
                                 designTool.BrandId = vADSelectionInputConfig.BrandId;
                                 designTool.BrandName = brandRepository.GetBrandName(vADSelectionInputConfig.BrandId);
                                 designTool.CalculationId = vadctx.Id;
@@ -419,6 +424,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                             var ctx = et as EstimationCalculatorDBConfig;
                             foreach (var estimationCalculationInputConfig in ctx.estimationCalculationInputConfigs)
                             {
+                                estimationTool = new ToolSuiteProjectViewModel();
                                 estimationTool.BrandId = estimationCalculationInputConfig.BrandId;
                                 // The brand name is looked up once per input config, as in the
                                 // design tool dashboard.
@@ -434,6 +440,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
                             var cctx = et as ConfiguratorDBConfig;
                             foreach (var configuratorInputConfig in cctx.configuratorImportConfigs)
                             {
+                                estimationTool = new ToolSuiteProjectViewModel();
                                 // Config calculator inputs store BrandId as text, and int.Parse
                                 // throws if it is not numeric.
                                 estimationTool.BrandId = int.Parse(configuratorInputConfig.BrandId);
@@ -629,11 +636,11 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
         {
             // Only calculations that parse into a known config type show up in this list, and only
             // those are deleted. A calculation with several input configs appears once per input,
-            // so Delete is called with the same id more than once.
+            // so each id is deleted once.
             List<ToolSuiteProjectViewModel> toolDataList = GetToolsDataByProjectId(ProjectId);
-            foreach (var toolData in toolDataList)
+            foreach (var calculationId in toolDataList.Select(toolData => toolData.CalculationId).Distinct())
             {
-                this._designToolConfigRepository.Delete(toolData.CalculationId);
+                this._designToolConfigRepository.Delete(calculationId);
             }
         }
 
