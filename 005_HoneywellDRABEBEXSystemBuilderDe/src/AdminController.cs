@@ -101,7 +101,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.WebAPI.Controllers
 
         private int GetDBUpdateStatus(List<DBUpdateStatus> updateStatuses)
         {
-            DBUpdateStatus firstItem = updateStatuses[0];
+            DBUpdateStatus firstItem = updateStatuses.FirstOrDefault() ?? new DBUpdateStatus { UpdateStatus = (int)HttpStatusCode.OK };
             int statuscode = 0;
 
             if (updateStatuses.All(a => a.UpdateStatus == firstItem.UpdateStatus))

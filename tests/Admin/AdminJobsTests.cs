@@ -1,0 +1,27 @@
+namespace DRABEBEX.Tests.Admin
+{
+    using System.Linq;
+    using System.Net.Http;
+    using DRABEBEX.Tests.Support;
+    using Newtonsoft.Json.Linq;
+    using Xunit;
+
+    /// <summary>
+    /// The admin jobs (upload, update check, update, usability log, downgrade) through the API with the cloud stand-in.
+    /// </summary>
+    public class AdminJobsTests
+    {
+        private readonly HttpClient client = Hosts.DesignTools.CreateClient();
+
+        private JToken Get(string route) => JToken.Parse(this.client.GetStringAsync("api/v1/" + route).GetAwaiter().GetResult());
+
+        [Fact]
+        public void UploadedBatteryWorkbookBecomesThePanelOptions()
+        {
+            int brandId = BrandData.Load("Fike", Workbooks.Battery("Fike"));
+
+            var panels = this.Get($"batterycalculation/paneloptions?brandId={brandId}");
+            Assert.Equal(new[] { "Panel 2L", "Panel 8L", "Inspire 10" }, panels.Select(p => (string)p["Panel Variant"]["Value"]));
+        }
+    }
+}
