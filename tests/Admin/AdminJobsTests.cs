@@ -3,6 +3,7 @@ namespace DRABEBEX.Tests.Admin
     using System.Linq;
     using System.Net.Http;
     using DRABEBEX.Tests.Support;
+    using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Enumerations;
     using Newtonsoft.Json.Linq;
     using Xunit;
 
@@ -22,6 +23,16 @@ namespace DRABEBEX.Tests.Admin
 
             var panels = this.Get($"batterycalculation/paneloptions?brandId={brandId}");
             Assert.Equal(new[] { "Panel 2L", "Panel 8L", "Inspire 10" }, panels.Select(p => (string)p["Panel Variant"]["Value"]));
+        }
+
+        [Fact]
+        public void UploadedDeviceSettingsReachTheCalculators()
+        {
+            BrandData.LoadDeviceSetting(CalculatorType.VoltageDrop, Workbooks.VoltageDropDeviceSettings());
+            BrandData.LoadDeviceSetting(CalculatorType.dBLoss, Workbooks.DBLossDeviceSettings());
+
+            Assert.Equal(new[] { "Horn Strobe", "Speaker Strobe" }, this.Get("voltagedropcalculation/getDeviceSetting").Select(d => (string)d["DeviceType"]["Value"]));
+            Assert.Equal(new[] { "Speaker", "Horn Speaker" }, this.Get("dblosscalculation/getdevices").Select(d => (string)d["DeviceType"]["Value"]));
         }
     }
 }

@@ -252,10 +252,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.Repositories.Interfac
         {
             string deviceSettingfilepath = jsonOperations.GetAppDataFilePath(string.Format(FilePathConstants.DeviceSettingResourceFile, calculatorType.ToString()));
 
-            // The path from the line above is formatted again and resolved through
-            // GetAppDataFilePath a second time before writing; the written file is therefore the
-            // result of both resolutions, not of the first alone.
-            string defaultdevicesettingfilePath = jsonOperations.GetAppDataFilePath(string.Format(deviceSettingfilepath, calculatorType.ToString()));
+            // Written where GetVoltageDropDeviceSetting and GetDBLOSSDeviceSetting read it.
+            string defaultdevicesettingfilePath = string.Format(deviceSettingfilepath, calculatorType.ToString());
 
             // This overwrites the whole device-setting file for the given calculator type with
             // updateData; nothing is merged with the existing contents.
