@@ -9,9 +9,7 @@ namespace DRABEBEX.Tests.Battery
     using Newtonsoft.Json.Linq;
     using Xunit;
 
-    /// <summary>
-    /// The battery calculator's jobs through the API, on a FireLite battery workbook loaded by the admin flow.
-    /// </summary>
+    /// <summary>The battery calculator's jobs through the API, on a FireLite battery workbook loaded by the admin flow.</summary>
     public class BatteryCalcTests
     {
         internal static readonly int Brand = LoadBrand();
@@ -116,6 +114,7 @@ namespace DRABEBEX.Tests.Battery
         {
             var workbook = Workbooks.Battery("FireLite");
             var sheet = workbook.Worksheet("Panel 8L");
+            // getloopcard needs a main panel and a loop card with their loop support.
             Workbooks.Row(sheet, 4, 11, "Panel Type", "Max Loop Support");
             Workbooks.Row(sheet, 5, 11, "Main Panel", 2);
             Workbooks.Row(sheet, 6, 11, "LoopCard", 2);
@@ -126,16 +125,16 @@ namespace DRABEBEX.Tests.Battery
         {
             PanelName = "calc8 " + panel, BrandId = Brand, PanelVariant = panel, PanelVarID = panelId, BackupTimeNormalOperation = 24, BackupTimeAlarmOperation = 30,
             DeratingFactor = 1.25, SpareCapacity = 20, DefaultBatterySize = 12, PanelModules = new Dictionary<int, int> { [1] = 1 },
-            CalculationParamters = new[] { new { Position = 1, Quantity = 1 } }, LoopsAttached = loops,
+            LoopsAttached = loops,
             NACCircuitAttached = new[] { new { NACName = "NAC Circuit 1", NACAlaram = 100, NACQuiscent = 10 } },
             BatterySharingAttached = new[] { new { BatterySharingName = "Battery Sharing 1", BatterySharingAlaram = 50, BatterySharingQuiscent = 5 } },
-            CustomDeviceAttached = new object[0], ReportHelper = new { IsPdf = true, ReportBy = "calc8", ProjectName = "calc8" },
+            CustomDeviceAttached = new object[0], ReportHelper = new { IsPdf = true },
         });
 
         internal static JObject Loop(int number, int device, int count, int panelId = 0, string panel = null) => JObject.FromObject(new
         {
             BrandId = Brand, PanelVariantId = panelId, PanelVariant = panel, LoopNumber = number, LoopLabel = "Loop " + number, Protocol = "OPAL", CableLength = 500,
-            DeviceTypesAndCounts = new Dictionary<int, int> { [device] = count }, CalculationParamters = new[] { new { Position = device, Quantity = count } },
+            DeviceTypesAndCounts = new Dictionary<int, int> { [device] = count },
         });
 
         private JToken Get(string route) => JToken.Parse(this.client.GetStringAsync("api/v1/batterycalculation/" + route).GetAwaiter().GetResult());
