@@ -47,6 +47,8 @@ namespace DRABEBEX.Tests.Support
             Directory.CreateDirectory(Home);
             Environment.SetEnvironmentVariable("HOME", Home);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
+            Directory.CreateDirectory(Path.Combine(Home, "tmp"));
+            Environment.SetEnvironmentVariable("TMPDIR", Path.Combine(Home, "tmp"));
         }
 
         public static int FreePort()
