@@ -1,0 +1,78 @@
+namespace DRABEBEX.Tests.Configurator
+{
+    using System.Linq;
+    using System.Net;
+    using System.Net.Http;
+    using DRABEBEX.Tests.Support;
+    using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.ConfigCalculator;
+    using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.ConfigCalculator;
+    using Newtonsoft.Json.Linq;
+    using Xunit;
+
+    /// <summary>The configurator through the API on brand data loaded by the admin flow (FireLite, id 3).</summary>
+    public class ConfiguratorTests
+    {
+        private const string R = "configcalculation/";
+
+        static ConfiguratorTests() => BrandData.Load("FireLite", Workbooks.Configurator("FireLite", "FL-100", "FL-200"));
+
+        private static ConfiguratorCalculationConfig Panel(string panel, string loops, string annunciators) => new()
+        {
+            BrandId = "3", BrandName = "FireLite", PanelVariantName = panel, panelVariantUniqueName = panel + " (1)",
+            SelectedInputParameters = new() { new("Loops", loops), new("80 Character Annunciator Quantity", annunciators) },
+        };
+
+        private static ConfiguratorInputConfig Saved(string loops) => new()
+        {
+            BrandId = "3", BrandName = "FireLite", PanelVariantName = "FL-100", PanelQuestions = new(),
+            PanelQuestionsMandatory = new() { new() { Label = "Loops", SelectedValue = loops } },
+        };
+
+        private static string Parts(JToken result) => string.Join(",", result["partNumberResult"].Select(p => p["partNumber"] + ":" + p["quantity"]).OrderBy(p => p));
+
+        [Fact]
+        public void PanelsAndTheirQuestionsAreOffered()
+        {
+            Assert.Equal(new[] { "FL-100", "FL-200" }, Api.Get(R + "paneloptions?brandId=3").Select(p => (string)p["panelVariantName"]));
+            var questions = Api.Get(R + "getinputquestions?brandId=3&panel=FL-100").Select(q => (string)q["label"]);
+            Assert.Equal(new[] { "Loops", "80 Character Annunciator Quantity" }, questions.Take(2));
+        }
+
+        [Fact]
+        public void CalculateGivesEachPanelItsPartList()
+        {
+            var results = Api.Json(HttpMethod.Post, R + "calculate", new[] { Panel("FL-100", "2", "2"), Panel("FL-200", "1", "0"), Panel("FL-999", "1", "0") });
+
+            // The default part always, the loop expander for two loops; the CustomRule rows take their
+            // quantity from the FireLite rule engine (2 annunciators; relays not asked, so 0 and left out).
+            Assert.Equal("ANN-80:2,FL-100:1,LEM-100:1", Parts(results[0]));
+            Assert.Equal("FL-200:1", Parts(results[1]));
+
+            // A panel the brand lacks gives an entry without parts; a body that does not read a 400.
+            Assert.Equal(JTokenType.Null, results[2]["partNumberResult"].Type);
+            Assert.Equal(HttpStatusCode.BadRequest, Api.Send(HttpMethod.Post, R + "calculate", "{\"Id\":").Status);
+        }
+
+        [Fact]
+        public void SavedCalculationsAreListedReadImportedAndDeleted()
+        {
+            string project = "config-" + System.Guid.NewGuid().ToString("N");
+            var saved = Api.Json(HttpMethod.Post, R + "saveconfiguratorinputconfig", new { ProjectId = project, ExportInputConfig = new[] { Saved("1"), Saved("2") } });
+            string id = (string)saved["CalculationId"];
+            Assert.Equal(new[] { "001", "002" }, saved["Ids"].Select(i => (string)i["NewSerialNo"]));
+            Assert.Equal("FireLite", (string)Api.Get(R + "getsavedcalculations?projectId=" + project).Single()["brandName"]);
+            var read = Api.Get(R + "getconfiguratorinputconfig?calculationId=" + id)["exportInputConfig"];
+            Assert.Equal("2", (string)read[1]["panelQuestionsMandatory"][0]["selectedValue"]);
+
+            var file = new { ProjectId = project + "i", ToolCalcutionConfig = new[] { Saved("1"), Saved("2") } };
+            string imported = Api.Send(HttpMethod.Post, R + "importconfiguratorinputconfig", file).Body;
+            var importedList = Api.Get(R + "getsavedcalculations?projectId=" + project + "i").Single();
+            Assert.Equal(imported, (string)importedList["calculationId"]);
+            Assert.Equal(new[] { "001", "002" }, importedList["calculationVariants"].Select(v => (string)v["serialNo"]));
+
+            Api.Send(HttpMethod.Delete, R + $"deletecalculation?calculationId={id}&serialNo=001");
+            var list = Api.Get(R + "getsavedcalculations?projectId=" + project).Single();
+            Assert.Equal(new[] { "002" }, list["calculationVariants"].Select(v => (string)v["serialNo"]));
+        }
+    }
+}
