@@ -19,6 +19,7 @@ container.RegisterDataStore();
 container.RegisterServices();
 container.RegisterAuthServices();
 
+builder.Services.AddSingleton<IContainer>(container);
 builder.Services.AddHttpClient();
 builder.Services.AddLocalization();
 builder.Services.AddTransient(_ => container.Resolve<IToolAggregator>());

@@ -1,9 +1,7 @@
 namespace DRABEBEX.Tests.ToolSuite
 {
-    using System.IO;
     using System.Net;
-    using System.Net.Sockets;
-    using System.Text;
+    using DRABEBEX.Tests.Support;
     using Honeywell.DRABEBEX.ToolSuite.WebAPI.Server.Controllers;
     using Microsoft.AspNetCore.Mvc.Testing;
     using Newtonsoft.Json.Linq;
@@ -30,33 +28,25 @@ namespace DRABEBEX.Tests.ToolSuite
         [Fact]
         public async Task GetToolsEnablesWhatTheDesignToolsApiLists()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var listener = new HttpListener();
-            listener.Prefixes.Add($"http://localhost:{port}/");
-            listener.Start();
-            _ = Task.Run(async () =>
+            using var factory = ToolSuiteServicesTests.Start(Hosts.DesignTools.ClientOptions.BaseAddress.ToString());
+            var designTools = Hosts.DesignTools.CreateClient();
+            async Task<JArray> GetTools()
             {
-                while (listener.IsListening)
+                var categories = JArray.Parse(await factory.CreateClient().GetStringAsync("/api/v1/tool/GetTools?language=en"));
+                Assert.Equal(new[] { "Design", "Estimation" }, categories.Select(c => (string)c["categoryName"]));
+                foreach (var (category, route) in new[] { (categories[0], "getdesigntoolslist"), (categories[1], "getestimationtoolslist") })
                 {
-                    var context = await listener.GetContextAsync();
-                    var body = Encoding.UTF8.GetBytes(context.Request.Url.AbsolutePath.EndsWith("getdesigntoolslist") ? "[\"Battery\",\"VAD\"]" : "[]");
-                    context.Response.ContentType = "application/json";
-                    await context.Response.OutputStream.WriteAsync(body);
-                    context.Response.Close();
+                    var listed = JArray.Parse(await designTools.GetStringAsync("api/v1/common/" + route)).Select(t => (string)t).Order();
+                    Assert.Equal(listed, category["tools"].Where(t => (bool)t["enable"]).Select(t => (string)t["toolId"]).Order());
+                    Assert.Equal(listed.Any(), (bool)category["enableCategory"]);
                 }
-            });
-            using var factory = Start($"http://localhost:{port}/");
+                return categories;
+            }
 
-            var categories = JArray.Parse(await factory.CreateClient().GetStringAsync("/api/v1/tool/GetTools?language=en"));
+            await GetTools();
+            BrandData.Load("Triga", Workbooks.Battery("Triga"));
 
-            Assert.Equal(new[] { "Design", "Estimation" }, categories.Select(c => (string)c["categoryName"]));
-            Assert.Equal(new[] { "Battery", "VAD" }, categories[0]["tools"].Where(t => (bool)t["enable"]).Select(t => (string)t["toolId"]));
-            Assert.Equal("Battery Calculator", (string)categories[0]["tools"][0]["displayName"]);
-            Assert.True((bool)categories[0]["enableCategory"]);
-            Assert.False((bool)categories[1]["enableCategory"]);
+            Assert.True((bool)(await GetTools())[0]["tools"].Single(t => (string)t["toolId"] == "Battery")["enable"]);
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Honeywell.DRABEBEX.ToolSuite.Core.API
 {
     /// <summary>
@@ -28,6 +30,21 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.API
         public const string saveolddblossprojects = "api/v1/dblosscalculation/saveolddblossProjects";
         public const string savebatteryCalculation = "api/v1/batterycalculation/savecalculationconfig";
         public const string saveConfiguratorCalculation = "api/v1/configcalculation/saveconfiguratorinputconfig";
+
+        /// <summary>
+        /// Import route of each tool, by the ToolName an exported CalculationConfig carries, with the
+        /// connection string of the API that serves it.
+        /// </summary>
+        public static readonly Dictionary<string, (string ApiUrl, string Route)> importCalculation = new Dictionary<string, (string, string)>
+        {
+            ["Battery"] = ("designToolsAPIUrl", "api/v1/batterycalculation/importcalculationconfig"),
+            ["VoltageDrop"] = ("designToolsAPIUrl", "api/v1/voltagedropcalculation/importvoltagedropinputconfig"),
+            ["dBLoss"] = ("designToolsAPIUrl", "api/v1/dblosscalculation/importdblossinputconfig"),
+            ["SBUS"] = ("designToolsAPIUrl", "api/v1/sbusbandwidthcalculation/importcalculationconfig"),
+            ["VAD"] = ("designToolsAPIUrl", "api/v1/vadselection/importcalculationconfig"),
+            ["Configurator"] = ("estimationToolsAPIUrl", "api/v1/configcalculation/importconfiguratorinputconfig"),
+            ["Estimation"] = ("estimationToolsAPIUrl", "api/v1/estimationcalculation/importestimationinputconfig"),
+        };
 
         public const string getBranches = "api/branches";
         public const string getBrancheInfo = "api/organizations/";
