@@ -11,7 +11,8 @@ namespace DRABEBEX.Tests.Support
     {
         public static byte[] ToBytes(XLWorkbook workbook)
         {
-            using var stream = new MemoryStream();
+            // Not disposed: ClosedXML reads the last stream a workbook was saved to when it is saved again.
+            var stream = new MemoryStream();
             workbook.SaveAs(stream);
             return stream.ToArray();
         }
