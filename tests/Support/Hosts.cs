@@ -47,6 +47,8 @@ namespace DRABEBEX.Tests.Support
             Directory.CreateDirectory(Home);
             Environment.SetEnvironmentVariable("HOME", Home);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
+            // The API unpacks downloads into {temp}/TemporaryExcelFiles: a temp folder of our own, apart from other test runs.
+            Environment.SetEnvironmentVariable("TMPDIR", Directory.CreateDirectory(Path.Combine(Home, "tmp")).FullName);
         }
 
         public static int FreePort()
