@@ -60,6 +60,10 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services {
             // type. Any CalculationId set by the caller is replaced.
             string Id = this.commonCrudOperations.GetCalculationId(config.ProjectId, config.ExportInputConfig.BrandId, CalculatorType.Estimation);
             calculationModuleConfig.CalculationId = Id;
+            if (string.IsNullOrEmpty(calculationInput.SerialNo))
+            {
+                calculationInput.SerialNo = this.commonCrudOperations.GetUniqueSerialNumberList(CalculatorType.Estimation, config.ProjectId, Id, null, 1)[0];
+            }
             calculationModuleConfig.ProjectId = config.ProjectId;
             // The CRUD result is returned as a JSON string, not as an object.
             return JsonConvert.SerializeObject(this.estimationCrudOperations.SaveCalculationConfig(calculationModuleConfig));

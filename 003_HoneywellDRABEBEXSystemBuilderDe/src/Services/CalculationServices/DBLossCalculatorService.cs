@@ -171,13 +171,13 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                                 }
                                 totalwireLength += wireLength;
                                 circuitWattage += circuitDevices.Watts;
-                                // Only the last device's rating survives this loop, and it becomes
-                                // the reference for dBAtDevice.
+                                // Only the last device's rating survives this loop; each device's
+                                // dBAtDevice below uses its own rating.
                                 dburate = circuitDevices.DevicedBRating;
                             }
                             // Skips the impedance maths when the total wattage is zero, because
                             // V²/0 would give infinity. In that case every device keeps a loss of
-                            // 0 and a dB at device of 0.
+                            // 0 and its own rating as dB at device.
                             if ((Math.Abs(circuitWattage) > double.Epsilon))
                             {
                                 // Load impedance of the circuit from V²/P, in ohms. Example: 100 V
@@ -205,8 +205,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                                 deviceitem_dBAtDevice = dburate - accumlateddBLoss;
                                 circuitdBLoss += deviceitem_dBLoss;
                             }
-                            // Every device gets the same circuit-level dBLoss and dBAtDevice,
-                            // computed once above.
+                            // Every device gets the same circuit-level dBLoss, computed once
+                            // above, taken off its own rating.
                             foreach (dBDevices device in circuitDetails.Devices)
                             {
                                 DBLossDeviceSettings deviceConfig = new DBLossDeviceSettings()
@@ -218,7 +218,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                                     Watts = device.Watts,
                                     DevicedBRating = device.DevicedBRating,
                                     dBLoss = deviceitem_dBLoss,
-                                    dBAtDevice = deviceitem_dBAtDevice,
+                                    dBAtDevice = device.DevicedBRating - deviceitem_dBLoss,
                                     isCustom = device.isCustom
                                 };
                                 deviceConfigs.Add(deviceConfig);
@@ -267,10 +267,9 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                                     double OveralldBValue = circuitDevices.DevicedBRating + deviceFactordBValue;
                                     deviceitem_dBLoss = circuitDevices.DevicedBRating - OveralldBValue;
                                     accumlateddBLoss += deviceitem_dBLoss;
-                                    // dBAtDevice subtracts the previous device's loss rather than
-                                    // the accumulated one. For the first device previous is 0, so
-                                    // dBAtDevice equals its rating.
-                                    deviceitem_dBAtDevice = circuitDevices.DevicedBRating - previous;
+                                    // dBAtDevice takes this device's loss, which already covers
+                                    // the wire run up to it, off its own rating.
+                                    deviceitem_dBAtDevice = circuitDevices.DevicedBRating - deviceitem_dBLoss;
                                     previous = deviceitem_dBLoss;
                                     // The circuit loss becomes the last device's cumulative loss,
                                     // because each step already covers the whole wire run so far.
@@ -415,7 +414,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                                 Watts = device.Watts,
                                 DevicedBRating = device.DevicedBRating,
                                 dBLoss = deviceitem_dBLoss,
-                                dBAtDevice = deviceitem_dBAtDevice,
+                                dBAtDevice = device.DevicedBRating - deviceitem_dBLoss,
                                 isCustom = device.isCustom
                             };
                             deviceConfigs.Add(deviceConfig);
@@ -454,7 +453,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                                 double OveralldBValue = circuitDevices.DevicedBRating + deviceFactordBValue;
                                 deviceitem_dBLoss = circuitDevices.DevicedBRating - OveralldBValue;
                                 accumlateddBLoss += deviceitem_dBLoss;
-                                deviceitem_dBAtDevice = circuitDevices.DevicedBRating - previous;
+                                deviceitem_dBAtDevice = circuitDevices.DevicedBRating - deviceitem_dBLoss;
                                 previous = deviceitem_dBLoss;
                                 circuitdBLoss = previous;
                                 DBLossDeviceSettings deviceConfig = new DBLossDeviceSettings()

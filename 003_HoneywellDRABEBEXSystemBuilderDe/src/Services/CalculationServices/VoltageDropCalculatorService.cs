@@ -475,9 +475,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                         foreach (var device in circuit.Devices)
                         {
                             circuitCurrentDrawn += device.CurrentDrawn;
-                            // Device voltages are recorded before the circuit drop below is
-                            // calculated, so each device gets the value voltageConsumed held at
-                            // that moment.
+                            // Device voltages are set once the circuit drop below is
+                            // calculated; every device gets that same voltage.
                             deviceConfig.Add(new VoltageDropDeviceSettings { Id = device.Id, Sequence = device.Sequence, DeviceType = device.DeviceType, Distance = device.Distance, Candela = device.Candela, Pattern = device.Pattern, Volume = device.Volume, Tone = device.Tone, CurrentDrawn = device.CurrentDrawn, Voltage = voltageConsumed, isCustom = device.isCustom });
                         }
                         deviceCurrent = GetDeviceCurrent(circuit.Devices, Constants.DeviceFirstSequenceNumber);
@@ -486,6 +485,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                             var voltageDrop = CaculateVoltage(gaugeResistance, deviceCurrent, totalWireLength) / 2;
                             voltageConsumed = Math.Round((remainingVoltage - voltageDrop), 2, MidpointRounding.ToEven);
                         }
+                        deviceConfig.ForEach(d => d.Voltage = voltageConsumed);
                     }
                 }
 
