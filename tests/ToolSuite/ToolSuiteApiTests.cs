@@ -36,7 +36,9 @@ namespace DRABEBEX.Tests.ToolSuite
                 Assert.Equal(new[] { "Design", "Estimation" }, categories.Select(c => (string)c["categoryName"]));
                 foreach (var (category, route) in new[] { (categories[0], "getdesigntoolslist"), (categories[1], "getestimationtoolslist") })
                 {
-                    var listed = JArray.Parse(await designTools.GetStringAsync("api/v1/common/" + route)).Select(t => (string)t).Order();
+                    // A category shows only the tools the tool suite knows; each is on exactly when the API lists it.
+                    var listed = JArray.Parse(await designTools.GetStringAsync("api/v1/common/" + route)).Select(t => (string)t)
+                        .Intersect(category["tools"].Select(t => (string)t["toolId"])).Order();
                     Assert.Equal(listed, category["tools"].Where(t => (bool)t["enable"]).Select(t => (string)t["toolId"]).Order());
                     Assert.Equal(listed.Any(), (bool)category["enableCategory"]);
                 }
@@ -44,7 +46,7 @@ namespace DRABEBEX.Tests.ToolSuite
             }
 
             await GetTools();
-            BrandData.Load("Triga", Workbooks.Battery("Triga"));
+            BrandData.Load("Farenhyt", Workbooks.Battery("Farenhyt"));
 
             Assert.True((bool)(await GetTools())[0]["tools"].Single(t => (string)t["toolId"] == "Battery")["enable"]);
         }
