@@ -130,7 +130,7 @@ namespace DRABEBEX.Tests.ToolSuite
 
             var details = await this.Container.Resolve<IToolAggregator>().GetAllToolsCalculationDetails(projectId);
 
-            Assert.Equal(new[] { "VoltageDrop", "dBLoss", "Configurator" }.OrderBy(t => t), details.Select(d => d.ToolName).OrderBy(t => t));
+            Assert.Equal(new[] { "Battery", "VoltageDrop", "dBLoss", "Configurator" }.OrderBy(t => t), details.Select(d => d.ToolName).OrderBy(t => t));
             Assert.All(details, d => Assert.Equal("Notifier UL", d.BrandName));
         }
 
@@ -141,18 +141,18 @@ namespace DRABEBEX.Tests.ToolSuite
             var tools = this.Container.Resolve<IToolAggregator>();
 
             var dashboard = await tools.GetToolDetailsForProject(projectId);
-            Assert.Equal(new[] { "VoltageDrop", "dBLoss", "Configurator" }, dashboard.SelectMany(c => c.Tools).Where(t => t.ProjectAvailable).Select(t => t.ToolId));
+            Assert.Equal(new[] { "Battery", "VoltageDrop", "dBLoss", "Configurator" }, dashboard.SelectMany(c => c.Tools).Where(t => t.ProjectAvailable).Select(t => t.ToolId));
             foreach (CalculatorType type in Enum.GetValues<CalculatorType>().Where(t => t != CalculatorType.Strobe))
             {
                 var summary = await tools.GetCalculationSummary(projectId, type);
-                Assert.Equal(type is CalculatorType.VoltageDrop or CalculatorType.dBLoss or CalculatorType.Configurator ? 1 : 0, summary.CalculationData.Count);
+                Assert.Equal(type is CalculatorType.Battery or CalculatorType.VoltageDrop or CalculatorType.dBLoss or CalculatorType.Configurator ? 1 : 0, summary.CalculationData.Count);
             }
 
             var export = await tools.GetCompleteCalculationData(projectId);
-            Assert.Equal(new[] { 2, 1 }, export.Select(e => e.Elements("CalculationConfig").Count()));
+            Assert.Equal(new[] { 3, 1 }, export.Select(e => e.Elements("CalculationConfig").Count()));
             string copyId = Guid.NewGuid().ToString();
             Assert.True(await tools.ImportCalculations(new XDocument(new XElement("Project", new XElement("CalculationConfigs", export))), copyId));
-            Assert.Equal(3, (await tools.GetAllToolsCalculationDetails(copyId)).Count);
+            Assert.Equal(4, (await tools.GetAllToolsCalculationDetails(copyId)).Count);
             await tools.DeleteProject(copyId);
             Assert.Empty(await tools.GetAllToolsCalculationDetails(copyId));
         }
@@ -206,6 +206,7 @@ namespace DRABEBEX.Tests.ToolSuite
             this.StoreOfflineToken(auth);
             var files = new Dictionary<string, string>
             {
+                ["BatteryCalculator"] = "<ExportInputConfig><PanelName>B</PanelName><BrandId>1</BrandId><PanelVariant>P</PanelVariant><PanelVarID>1</PanelVarID></ExportInputConfig>",
                 ["VoltageCalculator"] = "<VoltageDropOverallCalculationConfig><BrandId>1</BrandId><PowerSourceName>PS 1</PowerSourceName><NominalVoltage>24</NominalVoltage></VoltageDropOverallCalculationConfig>",
                 ["DblossCalculator"] = "<dBLossOverallCalculationConfig><BrandId>1</BrandId><AmplifierName>Amp 1</AmplifierName></dBLossOverallCalculationConfig>",
                 ["Configurator"] = "<ExportInputConfig><ConfiguratorImportConfig><BrandId>1</BrandId><PanelVariantName>P</PanelVariantName></ConfiguratorImportConfig></ExportInputConfig>",

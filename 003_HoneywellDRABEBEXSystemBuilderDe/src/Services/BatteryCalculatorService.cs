@@ -963,7 +963,9 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
         {
             var inputConfig = batteryCalcInputConfig.ExportInputConfig;
 
-            if (inputConfig != null)
+            // A config read from XML has no PanelModules (they are not serialized there) and keeps
+            // the CalculationParamters it carries.
+            if (inputConfig?.PanelModules != null)
             {
                 inputConfig.CalculationParamters = new List<CalculationParamter>();
                 foreach (KeyValuePair<int, int> module in inputConfig.PanelModules)
