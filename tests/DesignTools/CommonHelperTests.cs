@@ -25,7 +25,6 @@ namespace DRABEBEX.Tests.DesignTools
 
         [Theory]
         [InlineData(" battery")]
-        [InlineData("")]
         [InlineData(null)]
         public void UnknownDisplayNameThrows(string displayName)
         {

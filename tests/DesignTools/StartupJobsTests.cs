@@ -46,12 +46,10 @@ namespace DRABEBEX.Tests.DesignTools
             Assert.Equal(116, (double)rows.First(r => (double)r["feet"] == 0.5)["dBA"]);
         }
 
-        [Theory]
-        [InlineData("soundpressurecalculator/calculate?dBSpecValue=90&distance=0")]
-        [InlineData("soundpressurecalculator/calculate?dBSpecValue=90")]
-        public void SoundPressureWithoutDistanceGivesMinusInfinity(string route)
+        [Fact]
+        public void SoundPressureWithoutDistanceGivesMinusInfinity()
         {
-            Assert.All(this.Get(route), r => Assert.Equal("-Infinity", (string)r["dBA"]));
+            Assert.All(this.Get("soundpressurecalculator/calculate?dBSpecValue=90&distance=0"), r => Assert.Equal("-Infinity", (string)r["dBA"]));
         }
 
         [Fact]

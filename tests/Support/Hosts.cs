@@ -62,7 +62,7 @@ namespace DRABEBEX.Tests.Support
 
         private static string StartCloud()
         {
-            string url = $"http://127.0.0.1:{FreePort()}";
+            string url = $"http://localhost:{FreePort()}";
             string[] args = { "--urls", url, "--DataFolder", Path.Combine(Home, "cloud"), "--Issuer", url, "--EsdBrands", "Notifier UL,Fike" };
             MethodInfo main = Assembly.Load("CloudServer").EntryPoint;
             new Thread(() => main.Invoke(null, new object[] { args })) { IsBackground = true }.Start();

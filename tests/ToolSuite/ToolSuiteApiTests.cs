@@ -9,15 +9,10 @@ namespace DRABEBEX.Tests.ToolSuite
 
     public class ToolSuiteApiTests
     {
-        private static WebApplicationFactory<ToolsController> Start(string designToolsApiUrl) =>
-            new WebApplicationFactory<ToolsController>().WithWebHostBuilder(b => b
-                .UseSetting("ConnectionStrings:designToolsAPIUrl", designToolsApiUrl)
-                .UseSetting("ConnectionStrings:estimationToolsAPIUrl", designToolsApiUrl));
-
         [Fact]
         public async Task SwaggerShowsRoutesWithVersionFilledIn()
         {
-            using var factory = Start("http://localhost:1/");
+            using var factory = ToolSuiteServicesTests.Start("http://localhost:1/");
             string json = await factory.CreateClient().GetStringAsync("/swagger/v1/swagger.json");
 
             var getTools = JObject.Parse(json)["paths"]["/api/v1/tool/GetTools"];
@@ -54,7 +49,7 @@ namespace DRABEBEX.Tests.ToolSuite
         [Fact]
         public async Task GetToolsWithAnInvalidLanguageFails()
         {
-            using var factory = Start("http://localhost:1/");
+            using var factory = ToolSuiteServicesTests.Start("http://localhost:1/");
             var response = await factory.CreateClient().GetAsync("/api/v1/tool/GetTools?language=not-a*language");
 
             Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);

@@ -88,6 +88,7 @@ namespace DRABEBEX.Tests.ToolSuite
             Assert.Equal(cloudToken, auth.ReadOfflineToken("Access-token"));
             Assert.Equal(offline, auth.GetOfflineToken());
             Assert.True(Guid.TryParse(auth.GetUserOid(), out _));
+            auth.ValidateOidToken(auth.GetUserOid());
             Assert.Equal(new[] { "Notifier UL", "Fike" }, auth.GetESDBrands());
             Assert.Equal(auth.CreateSessionKey("Session").ToString(), auth.ReadOfflineToken("Session"));
         }
@@ -158,7 +159,7 @@ namespace DRABEBEX.Tests.ToolSuite
         }
 
         [Fact]
-        public async Task HotFireWithoutVoltageDropDataIsRefused()
+        public async Task HotFireIsSavedForABrandWithVoltageDropData()
         {
             var design = this.Container.Resolve<IDesignToolService>();
             var data = new HotFireProjectData { ProjectId = Guid.NewGuid().ToString(), PowerSources = new object[] { new { PowerSourceName = "PS", ModelNumber = "M", Brand = "Triga", WireClass = "B", Nominalvoltage = "24" } } };
@@ -166,6 +167,9 @@ namespace DRABEBEX.Tests.ToolSuite
             Assert.False(await design.SaveHotFireCalculation(data));
             data.PowerSources = new object[0];
             Assert.False(await design.SaveHotFireCalculation(data));
+            _ = DRABEBEX.Tests.VoltageDrop.VoltageDropJobsTests.Brand.Value;
+            data.PowerSources = new object[] { new { PowerSourceName = "PS1", ModelNumber = "NAC-10", Brand = "FireLite", WireClass = "CLASS B", Nominalvoltage = "24", Circuits = new[] { new { CircuitName = "NAC 1", Amps = "3", AWG = "12", devices = new[] { new { ModelID = "Horn Strobe", Candela = "15", Distance = "40" } } } } } };
+            Assert.True(await design.SaveHotFireCalculation(data));
         }
 
         [Fact]

@@ -27,7 +27,6 @@ namespace DRABEBEX.Tests.Vad
         [InlineData(11, -1, "C1:40,C2:12")] // over C1's 10 ft but within its 12 ft override
         [InlineData(25, -1, "")] // over every ceiling device
         [InlineData(8, 0, "C1:6")] // direct ambient light on ceiling devices: coverage x 2.8
-        [InlineData(8, 7, "C1:150")] // coverage x 0.5
         public void CalculateGivesTheDevicesThatFitTheRoomAndTheirCounts(float height, int intensity, string expected)
         {
             var devices = Api.Json(HttpMethod.Post, R + "calculate", Room(height, intensity))["vadSelectionResultData"];

@@ -16,7 +16,7 @@ namespace DRABEBEX.Tests.VoltageDrop
     /// </summary>
     public class VoltageDropJobsTests
     {
-        private static readonly Lazy<int> Brand = new(() =>
+        internal static readonly Lazy<int> Brand = new(() =>
         {
             BrandData.LoadDeviceSetting(CalculatorType.VoltageDrop, Workbooks.VoltageDropDeviceSettings());
             return BrandData.Load("FireLite", Workbooks.VoltageDrop("FireLite"));
