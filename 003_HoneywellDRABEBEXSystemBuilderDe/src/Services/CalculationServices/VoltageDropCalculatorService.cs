@@ -472,20 +472,19 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                         }
                         // Common wiring converts the summed length once, rather than per device.
                         totalWireLength = config.measurement == "metre" ? (totalWireLength * 3.281f) : totalWireLength;
-                        foreach (var device in circuit.Devices)
-                        {
-                            circuitCurrentDrawn += device.CurrentDrawn;
-                            // Device voltages are set once the circuit drop below is
-                            // calculated; every device gets that same voltage.
-                            deviceConfig.Add(new VoltageDropDeviceSettings { Id = device.Id, Sequence = device.Sequence, DeviceType = device.DeviceType, Distance = device.Distance, Candela = device.Candela, Pattern = device.Pattern, Volume = device.Volume, Tone = device.Tone, CurrentDrawn = device.CurrentDrawn, Voltage = voltageConsumed, isCustom = device.isCustom });
-                        }
                         deviceCurrent = GetDeviceCurrent(circuit.Devices, Constants.DeviceFirstSequenceNumber);
                         {
                             // Common wiring takes half of the full round-trip drop.
                             var voltageDrop = CaculateVoltage(gaugeResistance, deviceCurrent, totalWireLength) / 2;
                             voltageConsumed = Math.Round((remainingVoltage - voltageDrop), 2, MidpointRounding.ToEven);
                         }
-                        deviceConfig.ForEach(d => d.Voltage = voltageConsumed);
+                        foreach (var device in circuit.Devices)
+                        {
+                            circuitCurrentDrawn += device.CurrentDrawn;
+                            // The circuit drop is calculated above, so every device gets that
+                            // same voltage.
+                            deviceConfig.Add(new VoltageDropDeviceSettings { Id = device.Id, Sequence = device.Sequence, DeviceType = device.DeviceType, Distance = device.Distance, Candela = device.Candela, Pattern = device.Pattern, Volume = device.Volume, Tone = device.Tone, CurrentDrawn = device.CurrentDrawn, Voltage = voltageConsumed, isCustom = device.isCustom });
+                        }
                     }
                 }
 
