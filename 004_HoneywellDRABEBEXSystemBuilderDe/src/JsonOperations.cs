@@ -68,8 +68,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL
                     // Removing before Add avoids a duplicate-key exception on a refresh.
                     DictionaryWithSyncTimestamps.Remove(fileLocation);
                     DictionaryWithSyncedData.Remove(fileLocation);
-                    // Storing the read time rather than the file time means a write made between
-                    // the read and now is missed until the file changes again.
+                    // Stores the read time; a write through WriteJsonDataToFile drops the entry.
                     DictionaryWithSyncTimestamps.Add(fileLocation, DateTime.UtcNow);
                     DictionaryWithSyncedData.Add(fileLocation, data);
                 }
@@ -104,8 +103,10 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL
                 Monitor.Enter(this.AccessLockObject, ref acquiredLock);
                 var dataStringToWrite = JsonConvert.SerializeObject(dataObj);
                 // Written under the same lock, so GetJsonData never reads a half-written file from
-                // this instance; the cache notices through the newer write time.
+                // this instance; the cached text of the path is dropped, so the next read goes to the file.
                 File.WriteAllText(completeFilePath, dataStringToWrite);
+                DictionaryWithSyncTimestamps.Remove(completeFilePath);
+                DictionaryWithSyncedData.Remove(completeFilePath);
             }
             finally
             {

@@ -61,17 +61,22 @@ namespace DRABEBEX.Tests.Admin
         [Fact]
         public void UsageLoggedOfflineIsKeptAndSentWithTheNextOnlineLog()
         {
-            string project = "Usage-" + Guid.NewGuid();
-            string Entry(string mode) => $"{{\"ProjectName\":\"{project}\",\"ToolName\":\"Battery\",\"dateUpdated\":\"2024-05-10T09:00:00\",\"Mode\":\"{mode}\"}}";
-            string local = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "DesignTools", "ToolUsability.json");
+            string local = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "DesignTools", "ToolUsability.json");
 
-            this.Post("admin/logToolUsability", Entry("Offline")).EnsureSuccessStatusCode();
-            Assert.Contains(project, File.ReadAllText(local));
+            // Several rounds on one API: a warm API reads and writes the file within one tick of the file clock.
+            for (int round = 0; round < 5; round++)
+            {
+                string project = "Usage-" + Guid.NewGuid();
+                string Entry(string mode) => $"{{\"ProjectName\":\"{project}\",\"ToolName\":\"Battery\",\"dateUpdated\":\"2024-05-10T09:00:00\",\"Mode\":\"{mode}\"}}";
 
-            this.Post("admin/logToolUsability", Entry("Online")).EnsureSuccessStatusCode();
-            Assert.Equal("[]", File.ReadAllText(local));
-            var sent = JArray.Parse(File.ReadAllText(Path.Combine(Hosts.Home, "cloud", "UsabilityMatrix.json"))).Last;
-            Assert.Equal(new[] { "Offline", "Online" }, sent.Where(e => (string)e["ProjectName"] == project).Select(e => (string)e["Mode"]));
+                this.Post("admin/logToolUsability", Entry("Offline")).EnsureSuccessStatusCode();
+                Assert.Contains(project, File.ReadAllText(local));
+
+                this.Post("admin/logToolUsability", Entry("Online")).EnsureSuccessStatusCode();
+                Assert.Equal("[]", File.ReadAllText(local));
+                var sent = JArray.Parse(File.ReadAllText(Path.Combine(Hosts.Home, "cloud", "UsabilityMatrix.json"))).Last;
+                Assert.Equal(new[] { "Offline", "Online" }, sent.Where(e => (string)e["ProjectName"] == project).Select(e => (string)e["Mode"]));
+            }
         }
 
         [Fact]
