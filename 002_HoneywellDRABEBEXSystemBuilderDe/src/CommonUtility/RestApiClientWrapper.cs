@@ -15,8 +15,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility
         /// </summary>
         private readonly Dictionary<string, string> requestHeaders;
         /// <summary>
-        /// Never cleared, so parameters from one Get or Post stay in the query string of every
-        /// later request, including Put and Delete.
+        /// Cleared once the request address is built, so parameters apply to the next request
+        /// only.
         /// </summary>
         private readonly List<KeyValuePair<string, string>> requestParameters;
         private readonly IConfiguration _configuration;
@@ -57,8 +57,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility
             var httpRequestMessage = new HttpRequestMessage();
             if (parameters != null)
             {
-                // Appended to the shared list rather than used for this call alone, so calling Get
-                // twice with the same pair sends that pair twice.
+                // Appended to the shared list, which is cleared once this request's address is
+                // built.
                 requestParameters.AddRange(parameters);
             }
             httpRequestMessage.Method = HttpMethod.Get;
@@ -74,8 +74,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility
 
             // Only a reply typed exactly as application/json is read; any other media type,
             // including one with a charset that changes MediaType, returns default(T). A reply
-            // with no Content-Type header throws here.
-            if (response.Content.Headers.ContentType.MediaType == "application/json")
+            // with no Content-Type header also returns default(T).
+            if (response.Content.Headers.ContentType?.MediaType == "application/json")
             {
                 await response.Content.ReadAsStringAsync().ContinueWith(
                            (Task<string> x) =>
@@ -217,6 +217,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility
         private Uri GetCompleteRequestUri(string requestUrl)
         {
             string queryString = GetQueryString();
+            requestParameters.Clear();
 
             return new Uri(BaseAddress + requestUrl + queryString);
         }
