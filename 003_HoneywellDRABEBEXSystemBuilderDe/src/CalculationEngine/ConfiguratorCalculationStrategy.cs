@@ -117,10 +117,11 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine
             // This makes the YES, not-applicable and value comparisons in both Select filters
             // ignore case.
             configuratorPanel.ConfiguratorParts.CaseSensitive = false;
-            // Select throws if no row matches the filter, because CopyToDataTable rejects an empty
-            // sequence. The copy is a separate table, so quantities rewritten below never touch
-            // the panel's stored parts.
-            DataTable dataTable = configuratorPanel.ConfiguratorParts.Select(filterExpression).ToList().CopyToDataTable();
+            // When no row matches the filter an empty clone of the parts table is used, because
+            // CopyToDataTable rejects an empty sequence. The copy is a separate table, so quantities
+            // rewritten below never touch the panel's stored parts.
+            List<DataRow> matchedRows = configuratorPanel.ConfiguratorParts.Select(filterExpression).ToList();
+            DataTable dataTable = matchedRows.Count > 0 ? matchedRows.CopyToDataTable() : configuratorPanel.ConfiguratorParts.Clone();
             string customCalcFilter = $"([{Constants.CustomRule}] = '{Constants.YES}' ) ";
             List<DataRow> customCalulatedRows = dataTable.Select(customCalcFilter).ToList();   
 
