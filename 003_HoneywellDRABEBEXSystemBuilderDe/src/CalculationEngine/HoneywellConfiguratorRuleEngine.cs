@@ -133,13 +133,13 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine
                     quantity = GetReleasingZones(Constants.WaterReleasingZones);
                     break;
                 case "ADDITIONAL WATER RELEASING ZONES":
-                    quantity = GetAdditionalReleasingZone(Constants.WaterReleasingZones);
+                    quantity = Math.Max(0, GetAdditionalReleasingZone(Constants.WaterReleasingZones));
                     break;
                 case "RELEASING ZONE EXPANSION":
                     quantity = GetReleasingZones(Constants.ReleasingZonesExpansion);
                     break;
                 case "ADDITIONAL RELEASING ZONE EXPANSION":
-                    quantity = GetAdditionalReleasingZone(Constants.ReleasingZonesExpansion);
+                    quantity = Math.Max(0, GetAdditionalReleasingZone(Constants.ReleasingZonesExpansion));
                     break;           
                 case "XLS4K-XUPG":
                     quantity= GetXLS4KXUPG();
@@ -206,8 +206,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine
             var pmbValue = GetPMBValue();
             // Two loops or cards fit in the base, each booster takes up five slots, and each
             // chassis holds eight. Example: 12 loops, 2 cards, 1 booster gives ceil(7 / 8) = 1.
-            // The result can be zero or negative when the base suffices.
-            return (int)Math.Ceiling((loops + networkCards - 2 - (pmbValue * 5)) / 8d);
+            // The result is zero when the base suffices.
+            return Math.Max(0, (int)Math.Ceiling((loops + networkCards - 2 - (pmbValue * 5)) / 8d));
         }
         private int GetPMBValue()
         {
@@ -317,7 +317,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine
                     // When the remainder has already been rounded up into a 250 bundle, no 50
                     // bundles are ordered, so the two license parts never overlap.
                     if (decimalValue > 0.6) { return quantity; }
-                    else { return (int)Math.Floor((double)(noOfZoneBase - (Constants.Zone250 * integerValue)) / (double)Constants.Zone50); }
+                    else { return (int)Math.Ceiling((double)(noOfZoneBase - (Constants.Zone250 * integerValue)) / (double)Constants.Zone50); }
                 }
             }
             return quantity;
@@ -378,7 +378,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine
         {
             int value = CommonHelper.ToInt32(_calculationConfig.SelectedInputParameters.Find(a => a.Key == varKey).Value);
             // Integer division: 0 to 9 zones gives -1, 10 to 19 gives 0, 25 gives 1. Callers only
-            // compare the result with zero, except the quantity cases that return it directly.
+            // compare the result with zero, and the quantity cases clamp it at zero.
             return value / 10 - 1;
         }
 
