@@ -139,13 +139,13 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine
                     result = GetReleasingZones(Constants.WaterReleasingZones);
                     break;
                 case "ADDITIONAL WATER RELEASING ZONES":
-                    result = GetAdditionalReleasingZone(Constants.WaterReleasingZones);
+                    result = Math.Max(0, GetAdditionalReleasingZone(Constants.WaterReleasingZones));
                     break;
                 case "RELEASING ZONE EXPANSION":
                     result = GetReleasingZones(Constants.ReleasingZonesExpansion);
                     break;
                 case "ADDITIONAL RELEASING ZONE EXPANSION":
-                    result = GetAdditionalReleasingZone(Constants.ReleasingZonesExpansion);
+                    result = Math.Max(0, GetAdditionalReleasingZone(Constants.ReleasingZonesExpansion));
                     break;
                 case "N16-XUPG":
                     result = GetN16XUPG();
@@ -396,7 +396,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine
                         qty = 0;
                     }
                     else
-                        qty = (int)Math.Floor((noOfZoneBase - (Constants.Zone250 * actulvalue_nodecimal)) / (double)Constants.Zone50);
+                        qty = (int)Math.Ceiling((noOfZoneBase - (Constants.Zone250 * actulvalue_nodecimal)) / (double)Constants.Zone50);
                 }
             }
             
@@ -453,7 +453,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine
                 .SelectedInputParameters.Find(a => a.Key == varKey).Value);
 
             // Each full ten zones count one block, the first being included: 25 zones give 1, and
-            // fewer than 10 give -1.
+            // fewer than 10 give -1; the quantity cases clamp it at zero.
             return (releasingzones / 10) - 1;
         }
         internal int GetTM8()
