@@ -97,9 +97,9 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine
                         values = inputConfig.IsDirectLight ? Constants.DirectAmbientValuesCeilingMounted : Constants.InDirectAmbientValuesCeilingMounted;
                         break;
                 }
-                // A mounting type with no case leaves the array default, where IsEmpty is true, so
+                // A mounting type with no case leaves the array default, where IsDefaultOrEmpty is true, so
                 // the factor stays 1.
-                if (!values.IsEmpty)
+                if (!values.IsDefaultOrEmpty)
                 {
                     // Intensity is used as a zero-based index; a value outside the table throws.
                     ambientFactor = values[inputConfig.Intensity];
