@@ -70,52 +70,66 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
             // the end of each run so the next extraction starts from an empty folder.
             var unzippingpath = Path.Combine(Path.GetTempPath(), "TemporaryExcelFiles");
             DirectoryInfo directoryInfo = new DirectoryInfo(unzippingpath);
-            ZipFile.ExtractToDirectory(zipFilesFromCloud.FullName, unzippingpath);
-            // The zip is deleted as soon as it has been extracted, before any sheet is processed.
-            DeleteFiles(zipFilesFromCloud.FullName);
-            foreach (FileInfo file in directoryInfo.GetFiles())
+            try
             {
-                DBUpdateStatus dbstatus = dBModifications.UpdateDBResourceFiles(file.FullName, brandUpdateInfos);
-                dbupdateStatus.Add(dbstatus);
+                ZipFile.ExtractToDirectory(zipFilesFromCloud.FullName, unzippingpath);
+                // The zip is deleted as soon as it has been extracted, before any sheet is processed.
+                DeleteFiles(zipFilesFromCloud.FullName);
+                foreach (FileInfo file in directoryInfo.GetFiles())
+                {
+                    DBUpdateStatus dbstatus = dBModifications.UpdateDBResourceFiles(file.FullName, brandUpdateInfos);
+                    dbupdateStatus.Add(dbstatus);
+                }
+
+                // dBModifications accumulates index and update info while each file is processed.
+                // These writes must come after the loop so that they contain every file.
+                brandRepository.CreateBrandIndexData(dBModifications.brandIndexData);
+                brandUpdateInfoRepository.CreateBrandUpdateInfo(dBModifications.brandUpdateInfo);
+
+                return dbupdateStatus;
             }
-
-            // dBModifications accumulates index and update info while each file is processed.
-            // These writes must come after the loop so that they contain every file.
-            brandRepository.CreateBrandIndexData(dBModifications.brandIndexData);
-            brandUpdateInfoRepository.CreateBrandUpdateInfo(dBModifications.brandUpdateInfo);
-            Directory.Delete(unzippingpath, true);
-
-            return dbupdateStatus;
+            finally
+            {
+                if (Directory.Exists(unzippingpath))
+                    Directory.Delete(unzippingpath, true);
+            }
         }
 
         public List<DBUpdateStatus> UpdateDeviceSetting(FileInfo zipFilesFromCloud, List<DeviceSettingUpdateInfo> deviceSettingUpdateInfo)
         {
             var unzippingpath = Path.Combine(Path.GetTempPath(), "TemporaryExcelFiles");
             DirectoryInfo directoryInfo = new DirectoryInfo(unzippingpath);
-            ZipFile.ExtractToDirectory(zipFilesFromCloud.FullName, unzippingpath);
-            DeleteFiles(zipFilesFromCloud.FullName);
-            List<DBUpdateStatus> dbupdateStatus = new List<DBUpdateStatus>();
-            foreach (FileInfo file in directoryInfo.GetFiles())
+            try
             {
-                CalculatorType calcType;
-                using (var excelEngine = new ExcelEngine())
+                ZipFile.ExtractToDirectory(zipFilesFromCloud.FullName, unzippingpath);
+                DeleteFiles(zipFilesFromCloud.FullName);
+                List<DBUpdateStatus> dbupdateStatus = new List<DBUpdateStatus>();
+                foreach (FileInfo file in directoryInfo.GetFiles())
                 {
-                    using (FileStream fileStream = new FileStream(file.FullName, FileMode.Open))
+                    CalculatorType calcType;
+                    using (var excelEngine = new ExcelEngine())
                     {
-                        IWorkbook workbook = excelEngine.Excel.Workbooks.Open(fileStream, ExcelOpenType.Automatic, ExcelVersion.Excel2013);
-                        // The calculator type is taken from a fixed cell on the first worksheet.
-                        // It must be known before UpdateDeviceSettingData is called.
-                        calcType = CommonHelper.GetCalculatorType(workbook.Worksheets[0].Rows[Constants.ExcelCalcTypeRow].Columns[Constants.ExcelCalcTypeColumn].Text);
-                        var status = dBModifications.UpdateDeviceSettingData(workbook, deviceSettingUpdateInfo, calcType);
-                        dbupdateStatus.Add(status);
+                        using (FileStream fileStream = new FileStream(file.FullName, FileMode.Open))
+                        {
+                            IWorkbook workbook = excelEngine.Excel.Workbooks.Open(fileStream, ExcelOpenType.Automatic, ExcelVersion.Excel2013);
+                            // The calculator type is taken from a fixed cell on the first worksheet.
+                            // It must be known before UpdateDeviceSettingData is called.
+                            calcType = CommonHelper.GetCalculatorType(workbook.Worksheets[0].Rows[Constants.ExcelCalcTypeRow].Columns[Constants.ExcelCalcTypeColumn].Text);
+                            var status = dBModifications.UpdateDeviceSettingData(workbook, deviceSettingUpdateInfo, calcType);
+                            dbupdateStatus.Add(status);
+                        }
                     }
                 }
+                // This runs only after all workbooks have been processed, so the saved update info
+                // covers the whole zip.
+                deviceSettingRepository.CreateDeviceSettingUpdateInfo(dBModifications.DeviceSettingUpdateInfos);
+                return dbupdateStatus;
             }
-            // This runs only after all workbooks have been processed, so the saved update info
-            // covers the whole zip.
-            deviceSettingRepository.CreateDeviceSettingUpdateInfo(dBModifications.DeviceSettingUpdateInfos);
-            Directory.Delete(unzippingpath, true);
-            return dbupdateStatus;
+            finally
+            {
+                if (Directory.Exists(unzippingpath))
+                    Directory.Delete(unzippingpath, true);
+            }
         }
         /// <summary>
         /// Fetches Brand and Calculator Modified info. 
