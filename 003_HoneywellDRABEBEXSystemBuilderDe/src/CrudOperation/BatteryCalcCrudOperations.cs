@@ -126,6 +126,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
             var panelVariant = calculatorData.PanelVariants.Find(x => x.PanelId == panelVariantId);
 
             bool isNotifierEurope = brandId == Constants.BrandId_NotifierEN;
+            // The report asks with neither, and gets every device of the variant.
+            bool isProtocolOrFamilyChosen = !string.IsNullOrEmpty(protocol) || !string.IsNullOrEmpty(deviceFamily);
 
             int MaxDetectorCount = 0;
             int MaxModuleCount = 0;
@@ -168,6 +170,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
             }
             foreach (var panelVariantDetail in panelVariant.PanelVariantDetails.DeviceModules)
             {
+                if (isNotifierEurope && isProtocolOrFamilyChosen && !IsProtocolAndFamilyMatching(panelVariantDetail, protocol, deviceFamily))
+                    continue;
                 string enableDataSharing = panelVariantDetail.EnableDataSharing ?? string.Empty;
                 deviceAndModule.DevicesModules.Add(new PanelDetails()
                 {
