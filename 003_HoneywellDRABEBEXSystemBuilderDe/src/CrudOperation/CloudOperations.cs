@@ -69,7 +69,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
             IEnumerable<UploadedFilesEntity> collection = restApiClient.Get<List<UploadedFilesEntity>>(Constants.CloudGetListByBrand, parameters.ToArray());
             // This never returns null when the service returns a list. An empty result gives an
             // empty list, and each entity is mapped field by field to BrandUpdateInfo.
-            if (collection.Any())
+            if (collection != null && collection.Any())
             {
                 uploadedFileList = collection.Select((UploadedFilesEntity a) => new BrandUpdateInfo
                 {
