@@ -166,6 +166,10 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
             // The first variant with a matching SerialNo is the one returned, so duplicate serial
             // numbers in a record cannot be told apart here.
             var estimationConfig = _estimationConfigRepository.Read(CalculationID).estimationCalculationInputConfigs.FirstOrDefault(a => a.SerialNo == serialNo);
+            if (estimationConfig == null)
+            {
+                return new EstimationDataViewModel();
+            }
 
             return new EstimationDataViewModel()
             {
