@@ -339,14 +339,14 @@ public class VoltageDropCrudOperations : IVoltageDropCrudOperations
                         // Each group adds count times the safety factor, divided by the table
                         // value and scaled by 100. For example, 4 devices with a factor of 1.2 and
                         // a value of 40 add 4 * 1.2 / 40 * 100 = 12.
-                        totalRushcurrent = totalRushcurrent + (((deviceCount) * safetyFactor) / led1Cap) * 100;
+                        totalRushcurrent = totalRushcurrent + (led1Cap == 0 ? 0 : (((deviceCount) * safetyFactor) / led1Cap) * 100);
                     }
                     if (filterDevice != null && filterDevice.Candela != null && filterDevice.IsXenon == "Y" && xenons.Count > 0)
                     {
                         int xenon = (from x in xenons where x.Candela.ToString() == filterDevice.Candela.ToString() select x.Value.ToInt32()).FirstOrDefault();
                         // This term is independent of the LED1Cap term. A setting flagged both "Y"
                         // contributes through both tables.
-                        totalRushcurrent = totalRushcurrent + (deviceCount * safetyFactor) / xenon * 100;
+                        totalRushcurrent = totalRushcurrent + (xenon == 0 ? 0 : (deviceCount * safetyFactor) / xenon * 100);
                     }
 
 
