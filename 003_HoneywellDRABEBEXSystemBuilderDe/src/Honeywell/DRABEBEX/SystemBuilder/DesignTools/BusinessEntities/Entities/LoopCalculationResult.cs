@@ -169,9 +169,9 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities
         {
             ValidationStatus = new ValidationDetails();
             float maxLoopCurrentAllowed = InputConfigurationUsed.MaxLoopCurrent;
-            // This is a ratio, not a percentage: 150 mA peak on a 400 mA limit gives 0.38 here,
-            // while SetValidationStatusList reports 37.5 for the same values.
-            double loopPeakAlarmCurrentPercentageUsed = Math.Round((double)(LoopPeakAlarmCurrent / maxLoopCurrentAllowed), 2);
+            // Multiplied by 100 so this is a percentage: 150 mA peak on a 400 mA limit gives 37.5 here,
+            // as SetValidationStatusList reports for the same values.
+            double loopPeakAlarmCurrentPercentageUsed = Math.Round((double)(LoopPeakAlarmCurrent / maxLoopCurrentAllowed * 100), 2);
             // With a 400 mA limit the issue threshold is 160 mA when sounders are present and 320
             // mA otherwise.
             double maxLoopCurrentValue =  IsAnyAVDevicePresent? 0.4 * maxLoopCurrentAllowed : 0.8 * maxLoopCurrentAllowed;
