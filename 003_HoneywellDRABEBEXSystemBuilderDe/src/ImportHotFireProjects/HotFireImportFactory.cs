@@ -210,7 +210,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ImportHotFireProject
         }
 
         /// <summary>
-        /// Returns the second space-separated word, or "A" when there is only one word. Null or
+        /// Returns the last space-separated word, or "A" when there is only one word. Null or
         /// empty input is returned unchanged. The result is fed to Enum.Parse, which throws for
         /// anything that is not a WireClass name.
         /// </summary>
@@ -220,7 +220,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ImportHotFireProject
             if (!string.IsNullOrEmpty(wireClass))
             {
                 var powersourceClass = wireClass.Split(' ');
-                wireClass = (powersourceClass.Count() > 1) ? powersourceClass[1] : "A";
+                wireClass = (powersourceClass.Count() > 1) ? powersourceClass[powersourceClass.Length - 1] : "A";
             }
             return wireClass;
         }
