@@ -351,6 +351,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
                     loopCalculationResult.DeviceQuiescentCurrent = aggregateDeviceQuiescentCurrentInMilliAmps;
                     loopCalculationResult.DeviceAlarmCurrent = aggregateDeviceAlarmCurrentInMilliAmps;
                     loopCalculationResult.LoopPeakAlarmCurrent = aggregateDeviceAlarmCurrentInMilliAmps;
+                    loopCalculationResult.LoopAverageAlarmCurrent = aggregateDeviceAlarmCurrentInMilliAmps;
 
                     loopCalculationResult.InputConfigurationUsed = new LoopCalculationConfig();
                     loopCalculationResult.InputConfigurationUsed.DeviceTypesAndCounts = new Dictionary<int, int>();
