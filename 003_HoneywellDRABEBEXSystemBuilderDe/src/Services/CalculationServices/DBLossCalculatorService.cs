@@ -258,11 +258,11 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                                     totalwireLength += wireLength;
                                     circuitWattage += circuitDevices.Watts;
                                     // The division uses the running wattage. If the first devices
-                                    // add up to 0 W, zValue is infinity or NaN, and there is no
-                                    // epsilon guard in this branch.
+                                    // add up to 0 W, zValue is infinity or NaN, so the device
+                                    // factor is taken as 1 and the loss for that step is 0.
                                     double zValue = (systemVoltage * systemVoltage) / circuitWattage;
                                     double zWire = totalwireLength * 2 * (wireResistance / 1000);
-                                    double deviceFactor = zValue / (zValue + zWire);
+                                    double deviceFactor = Math.Abs(circuitWattage) > double.Epsilon ? zValue / (zValue + zWire) : 1;
                                     double deviceFactordBValue = 20 * Math.Log10(deviceFactor);
                                     double OveralldBValue = circuitDevices.DevicedBRating + deviceFactordBValue;
                                     deviceitem_dBLoss = circuitDevices.DevicedBRating - OveralldBValue;
@@ -448,7 +448,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                                 circuitWattage += circuitDevices.Watts;
                                 double zValue = (systemVoltage * systemVoltage) / circuitWattage;
                                 double zWire = totalwireLength * 2 * (wireResistance / 1000);
-                                double deviceFactor = zValue / (zValue + zWire);
+                                double deviceFactor = Math.Abs(circuitWattage) > double.Epsilon ? zValue / (zValue + zWire) : 1;
                                 double deviceFactordBValue = 20 * Math.Log10(deviceFactor);
                                 double OveralldBValue = circuitDevices.DevicedBRating + deviceFactordBValue;
                                 deviceitem_dBLoss = circuitDevices.DevicedBRating - OveralldBValue;
