@@ -309,8 +309,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
 
                 foreach (var circuit in newResult.Circuits)
                 {
-                    // Amps is filled with the drawn current, not the circuit's maximum.
-                    CircuitDetails config1 = new CircuitDetails { voltCalcType = circuit.voltCalcType, Amps = circuit.CircuitCurrentDrawn, WireGaugeSize = circuit.WireGaugeSize, WireGaugeType = circuit.WireGaugeType, WireType = circuit.WireType, CircuitCurrentDrawn = circuit.CircuitCurrentDrawn, Id = circuit.Id, Name = circuit.Name, VoltageDrop = circuit.VoltageDrop, RushCurrent = circuit.RushCurrent, WireClass = circuit.WireClass };
+                    // Amps is filled with the circuit's maximum current.
+                    CircuitDetails config1 = new CircuitDetails { voltCalcType = circuit.voltCalcType, Amps = circuit.CircuitMaxCurrent, WireGaugeSize = circuit.WireGaugeSize, WireGaugeType = circuit.WireGaugeType, WireType = circuit.WireType, CircuitCurrentDrawn = circuit.CircuitCurrentDrawn, Id = circuit.Id, Name = circuit.Name, VoltageDrop = circuit.VoltageDrop, RushCurrent = circuit.RushCurrent, WireClass = circuit.WireClass };
 
                     config1.Devices = GetDevices(circuit);
 
@@ -428,6 +428,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Calculation
                         {
                             totalWireLength += circuit.Devices[i].Distance;
                         }
+                        totalWireLength = config.measurement == "metre" ? (totalWireLength * 3.281f) : totalWireLength;
                         foreach (var device in circuit.Devices)
                         {
 
