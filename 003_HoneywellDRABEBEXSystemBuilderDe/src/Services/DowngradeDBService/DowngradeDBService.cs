@@ -62,10 +62,9 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.DowngradeDB
         public List<ViewModels.DBUpdateStatus> Downgrade(FileInfo zipFilesFromCloud, IList<HONEYENTS.Shared.DowngradeRequestEntity> downgradeDB)
         {
             var dBUpdateStatus = new List<ViewModels.DBUpdateStatus>();
-            // The extraction folder is a fixed name under the temp path and is removed only after
-            // a successful run. If an earlier run threw before cleanup, ExtractToDirectory fails
-            // here because the extracted files already exist.
-            string extractedFolder = Path.Combine(Path.GetTempPath(), "TemporaryExcelFiles");
+            // The extraction folder is a unique name per run under the temp path and is removed
+            // only after a successful run.
+            string extractedFolder = Path.Combine(Path.GetTempPath(), "TemporaryExcelFiles", Guid.NewGuid().ToString("N"));
             DirectoryInfo directory = new DirectoryInfo(extractedFolder);
             ZipFile.ExtractToDirectory(zipFilesFromCloud.FullName, extractedFolder);
             // The downloaded archive is deleted right after extraction, so a failure later in this
