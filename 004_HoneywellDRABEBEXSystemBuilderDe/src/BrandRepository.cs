@@ -70,9 +70,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL
 
         public string GetBrandName(int brandId)
         {
-            // An unknown id throws a NullReferenceException, because Find returns null and its
-            // name is dereferenced.
-            return ReadBrandMasterData()!.Find(a => a.BrandMasterId == brandId).BrandMasterName.ToString();
+            // An unknown id returns an empty string, because Find returns null.
+            return ReadBrandMasterData()!.Find(a => a.BrandMasterId == brandId)?.BrandMasterName?.ToString() ?? string.Empty;
         }
         #endregion
     }
