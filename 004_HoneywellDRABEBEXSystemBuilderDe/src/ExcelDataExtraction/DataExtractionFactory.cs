@@ -194,7 +194,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL.ExcelDataExtraction
             List<DeviceInfo> data = new List<DeviceInfo>();
             foreach (IWorksheet sheet in workbook.Worksheets)
             {
-                data = sheet.ExportData<DeviceInfo>(4, 1, sheet.Rows.Length, sheet.Columns.Length);
+                data.AddRange(sheet.ExportData<DeviceInfo>(4, 1, sheet.Rows.Length, sheet.Columns.Length));
             }
             return data;
         }
