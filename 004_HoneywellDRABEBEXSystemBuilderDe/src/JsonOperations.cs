@@ -15,8 +15,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL
     {
         #region Private Properties
         /// <summary>
-        /// A shared field that is returned after the lock is released, so a concurrent call can
-        /// replace it before it is returned.
+        /// A shared field; its value is copied to a local while the lock is held, and that copy is
+        /// returned.
         /// </summary>
         private string? data;
         private ILogger? _logger;
@@ -40,6 +40,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL
         public string? GetJsonData(string fileLocation)
         {
             bool isFileTimestampIsLatest = false;
+            string? result = null;
 
             // Path checking happens before the lock is taken.
             CommonHelper.CheckFilePath(fileLocation);
@@ -72,6 +73,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL
                     DictionaryWithSyncTimestamps.Add(fileLocation, DateTime.UtcNow);
                     DictionaryWithSyncedData.Add(fileLocation, data);
                 }
+                result = data;
             }
             finally
             {
@@ -81,7 +83,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL
                 }
             }
 
-            return data;
+            return result;
         }
         public void WriteJsonDataToFile<T>(string filePath, T dataObj)
         {
