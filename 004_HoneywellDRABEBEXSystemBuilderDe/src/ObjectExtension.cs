@@ -32,9 +32,9 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.DAL
             }
             catch (Exception)
             {
-                // Any serialization failure yields an empty dictionary rather than an exception,
-                // so callers cannot tell it from an object with no members.
-                return new Dictionary<string, object>();
+                // Any serialization failure is passed on to the caller, so it is never
+                // mistaken for an object with no members.
+                throw;
             }
         }
     }
