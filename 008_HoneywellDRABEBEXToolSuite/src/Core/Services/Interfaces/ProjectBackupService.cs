@@ -103,6 +103,7 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces
             {
                 // A project with the same name for this user is reused, so files sharing a name
                 // land in one project.
+                bool isExistingProject = _projectRepository.ReadAll(oid).Any(a => a.ProjectName == projectNameElement.Value);
                 Project project = GetOrCreateNewProject(oid, projectNameElement);
                 var toolType = GetToolType(toolProjectFolder);
                 XDocument updatedProjectDoc = FormatProjectDocument(projectFileContent, project.Id, toolType);
@@ -120,10 +121,10 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces
                         _logger.Error($"Error occured while importing {project?.ProjectName} in {toolType} : Error Details {ex.Message}StackTrace: {ex.StackTrace}");
                     }
                 }
-                else
+                else if (!isExistingProject)
                 {
-                    // When the service rejects the data, the project is deleted, including one
-                    // found by name rather than newly created.
+                    // When the service rejects the data, a newly created project is deleted. One
+                    // found by name is kept.
                     _projectRepository.Delete(project.Id);
                 }
             }
@@ -291,8 +292,8 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces
             }
             catch (Exception ex)
             {
-                // Every exception becomes false, which makes SaveProjectFileToDatabase delete the
-                // project.
+                // Every exception becomes false, which makes SaveProjectFileToDatabase delete a
+                // newly created project.
                 _logger.Error("Error while saving the project: " + ex.Message + "  " + ex.StackTrace);
                 return false;
             }
