@@ -182,14 +182,14 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services
             // A null document imports nothing and still reports true.
             if (document != null)
             {
-                //Retrieving CalculationConfig Node from Global Calculation Configs.
-                XElement calculationXElement = document.Root.Element("CalculationConfigs");
-
                 // Resetting the config Id's
                 SetConfigIdentifiers(document, projectId);
 
+                //Retrieving CalculationConfig Node from Global Calculation Configs.
+                XElement calculationXElement = document.Root.Element("CalculationConfigs");
+
                 // Checking if Calculation Config XElement has child.
-                if (calculationXElement.HasElements)
+                if (calculationXElement != null && calculationXElement.HasElements)
                 {
                     // Calling ImportCalculation method in ToolServices
                     // Services are-
@@ -212,6 +212,16 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services
 
         private void SetConfigIdentifiers(XDocument document, string projectId)
         {
+            // Every element is renamed to its local name, which strips any namespace. This lets
+            // plain-name lookups, here and such as Element("EstimationToolCalculations") in the
+            // services, match elements that were namespaced in the file.
+            foreach (XElement element in new[] { document.Root }.DescendantsAndSelf())
+            {
+                // Only element names are changed here. Attribute names keep any namespace they
+                // had.
+                element.Name = element.Name.LocalName;
+            }
+
             IEnumerable<XElement> calculationConfigs = document.Descendants("CalculationConfig");
 
             // A single element is added to every config. After the first config, the element
@@ -230,16 +240,6 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services
 
                     calculationConfig.Add(calculationIdElement);
                 }
-            }
-
-            // Every element is renamed to its local name, which strips any namespace. This lets
-            // plain-name lookups such as Element("EstimationToolCalculations") in the services
-            // match elements that were namespaced in the file.
-            foreach (XElement element in new[] { document.Root }.DescendantsAndSelf())
-            {
-                // Only element names are changed here. Attribute names keep any namespace they
-                // had.
-                element.Name = element.Name.LocalName;
             }
         }
     }
