@@ -66,7 +66,7 @@ namespace Honeywell.DRABEBEX.ToolSuite.DAL
                 // Sorted newest first on EntityLastUpdate, so the first row is the latest change.
                 var descendants = GenerateQuery(id).OrderBy(Ordering.Property(Constants.EntityLastUpdate).Descending()).Execute().ToList();
                 // An empty result gives null here, and the method then returns null.
-                DateTime? descendant = descendants.FirstOrDefault()?.GetDate(Constants.LastUpdate).DateTime;
+                DateTime? descendant = descendants.FirstOrDefault()?.GetDate(Constants.LastUpdate).UtcDateTime;
                 return descendant == null ? null : new DateTimeOffset(descendant.GetValueOrDefault());
             } 
             catch (Exception ex)
