@@ -62,9 +62,9 @@ public class ReadRepository<T> : IReadRepository<T> where T : PersistentObject, 
 
     public virtual IEnumerable<T> ReadAll(string userOid)
     {
-        // Always searches documents of type Project, whatever T is, keeping those whose UserOid
+        // Searches documents of type T, keeping those whose UserOid
         // matches.
-        return FindBy(a => a.UserOid == userOid, nameof(Project));
+        return FindBy(a => a.UserOid == userOid, typeof(T).Name);
     }
 
     public virtual IEnumerable<T> ReadByType(string type)
