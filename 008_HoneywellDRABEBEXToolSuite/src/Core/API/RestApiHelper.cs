@@ -12,8 +12,8 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.API
             T content = default(T);
 
             // Only a reply typed exactly as application/json is read; a reply with no
-            // Content-Type header throws here.
-            if (response.Content.Headers.ContentType.MediaType == "application/json")
+            // Content-Type header also returns default(T).
+            if (response.Content.Headers.ContentType?.MediaType == "application/json")
             {
                 content = JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync());
             }
