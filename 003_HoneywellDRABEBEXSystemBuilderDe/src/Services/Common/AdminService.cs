@@ -144,10 +144,10 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Common
                     // Device setting dates arrive as UTC and are converted to local time before
                     // they are filtered and returned. Brand file dates are returned as they come
                     // from the cloud.
-                    FilesFromCloud.ForEach(a => a.dateUpdated = TimeZoneInfo.ConvertTimeFromUtc(a.dateUpdated, TimeZoneInfo.Local));
+                    FilesFromCloud?.ForEach(a => a.dateUpdated = TimeZoneInfo.ConvertTimeFromUtc(a.dateUpdated, TimeZoneInfo.Local));
                     // The filter compares dbTypeName with the enum name, so the cloud names must
                     // match CalculatorType member names exactly.
-                    FilesFromCloud = FilesFromCloud.AsEnumerable().Where(x => x.dbTypeName == dbType.ToString()).ToList();
+                    FilesFromCloud = FilesFromCloud?.AsEnumerable().Where(x => x.dbTypeName == dbType.ToString()).ToList();
                 }
 
             }
@@ -297,9 +297,9 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.Common
 
             var cloudresult = _cloudOperations.GetDeviceSettingFileUpdateDataFromCloud(parameters);
 
-            // An empty cloud result leaves dataFromCloud null, which the comparison treats as no
-            // updates. A null cloudresult would throw here instead.
-            if (cloudresult.Any())
+            // An empty or null cloud result leaves dataFromCloud null, which the comparison treats
+            // as no updates.
+            if (cloudresult != null && cloudresult.Any())
             {
                 dataFromCloud = cloudresult.Select(a => new DeviceSettingUpdateInfo()
                 {
