@@ -115,7 +115,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services.DowngradeDB
                 new KeyValuePair<string, string>("toolVersion", toolVersion)
             };
             logger.Info("call cloud to call get all the available db versions");
-            var downgradeDBRecords = cloudOperations.GetAllDBVersions(queryParams).ToList();
+            var downgradeDBRecords = cloudOperations.GetAllDBVersions(queryParams)?.ToList();
             // The cloud returns UTC timestamps; they are converted to local time for display.
             downgradeDBRecords?.ForEach(record =>
             {
