@@ -526,11 +526,12 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CrudOperation
             var result = batteryCalculatorRepository.Read(calculationId);
             exportInputConfig.ProjectId = result.ProjectId;
             exportInputConfig.CalculationId = result.Id;
-            // When no config has the given serial number, config is null and ApplyDefaultsValues
-            // then throws.
+            // When no config has the given serial number, ExportInputConfig is null and no
+            // defaults are applied; the project and calculation ids are still filled in.
             var config = result.batteryCalculatorInputConfigs.FirstOrDefault(a => a.SerialNo == serialNo);
             exportInputConfig.ExportInputConfig = config;
-            ApplyDefaultsValues(exportInputConfig);
+            if (config != null)
+                ApplyDefaultsValues(exportInputConfig);
             return exportInputConfig;
         }
 

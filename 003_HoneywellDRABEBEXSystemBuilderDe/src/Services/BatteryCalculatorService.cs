@@ -85,7 +85,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
             var calculationResult = batteryCalcCrudOperations.ExtractBatteryCalculationConfig(calculationId, serialNo);
             // The NAC conversion and cable renaming apply only when the stored config has loops
             // attached.
-            if (calculationResult.ExportInputConfig.LoopsAttached != null)
+            if (calculationResult.ExportInputConfig?.LoopsAttached != null)
             {
                 backWardCompabilityNACToAux(calculationResult.ExportInputConfig);
 
