@@ -1,10 +1,12 @@
 namespace DRABEBEX.Tests.Configurator
 {
+    using System.Data;
     using System.Linq;
     using System.Net;
     using System.Net.Http;
     using DRABEBEX.Tests.Support;
     using Honeywell.DRABEBEX.SystemBuilder.DesignTools.BusinessEntities.Entities.ConfigCalculator;
+    using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine;
     using Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.ConfigCalculator;
     using Newtonsoft.Json.Linq;
     using Xunit;
@@ -51,6 +53,21 @@ namespace DRABEBEX.Tests.Configurator
             // A panel the brand lacks gives an entry without parts; a body that does not read a 400.
             Assert.Equal(JTokenType.Null, results[2]["partNumberResult"].Type);
             Assert.Equal(HttpStatusCode.BadRequest, Api.Send(HttpMethod.Post, R + "calculate", "{\"Id\":").Status);
+        }
+
+        [Fact]
+        public void FiftyZoneBundlesCoverTheZonesTheFullBundlesLeave()
+        {
+            // 420 general zones on two loops: 100 come with the panel, one 250 bundle and two 50
+            // bundles cover the other 320.
+            var parts = new DataTable();
+            parts.Columns.AddRange(new[] { new DataColumn("Part No"), new DataColumn("Quantity"), new DataColumn("Current Drawn") });
+            var config = new ConfiguratorCalculationConfig { SelectedInputParameters = new() { new("Loops", "2"), new("Number of General Zones", "420") } };
+
+            var honeywell = new HoneywellConfiguratorRuleEngine(parts, config);
+            Assert.Equal(new[] { 1, 2 }, new[] { honeywell.GetQuantityForPartNumber("XLS4K-GZ"), honeywell.GetQuantityForPartNumber("XLS4K-GZ50") });
+            var notifier = new NotifierConfiguratorRuleEngine(parts, config);
+            Assert.Equal(new[] { 1, 2 }, new[] { notifier.GetQuantityForPartNumber("N16-GZN"), notifier.GetQuantityForPartNumber("N16-GZ50") });
         }
 
         [Fact]

@@ -22,10 +22,10 @@ namespace DRABEBEX.Tests.VoltageDrop
             return BrandData.Load("FireLite", Workbooks.VoltageDrop("FireLite"));
         });
 
-        // 24 V, one 12 AWG stranded uncoated circuit: three 15 cd horn strobes of 0.1, 0.2 and 0.3 A at 100, 50 and 50 ft.
-        private static object Source(string type) => new
+        // 24 V, one 12 AWG stranded uncoated circuit: three 15 cd horn strobes of 0.1, 0.2 and 0.3 A at 100, 50 and 50 ft (or metres).
+        private static object Source(string type, string measurement = "feet") => new
         {
-            BrandId = Brand.Value, PowerSourceName = "NAC-10", PowerSupplyDetails = new { Name = "NAC-10", ModelNumber = "NAC-10 CLASS B" }, NominalVoltage = 24,
+            BrandId = Brand.Value, measurement, PowerSourceName = "NAC-10", PowerSupplyDetails = new { Name = "NAC-10", ModelNumber = "NAC-10 CLASS B" }, NominalVoltage = 24,
             WireGaugeSize = new { Id = 1, Value = "12" }, WireGaugeType = new { Id = 1 }, WireType = new { Id = 1 },
             Circuits = new[]
             {
@@ -54,9 +54,10 @@ namespace DRABEBEX.Tests.VoltageDrop
         [InlineData("pointToPoint", 23.76, 23.66, 23.60, 0.40)]
         [InlineData("nLoad", 23.52, 23.60, 23.76, 0.48)]
         [InlineData("centralLoad", 23.76, 23.76, 23.76, 0.24)]
-        public void EachCircuitCalculationTypeGivesEachDeviceItsVoltage(string type, double first, double second, double third, double drop)
+        [InlineData("nLoad", 22.44, 22.70, 23.22, 1.56, "metre")]
+        public void EachCircuitCalculationTypeGivesEachDeviceItsVoltage(string type, double first, double second, double third, double drop, string measurement = "feet")
         {
-            var circuit = Post("voltagedropcalculation/calculate", Source(type))["circuits"].Single();
+            var circuit = Post("voltagedropcalculation/calculate", Source(type, measurement))["circuits"].Single();
 
             Assert.Equal(new[] { first, second, third }, circuit["devices"].Select(d => (double)d["voltage"]));
             Assert.Equal(drop, (double)circuit["voltageDrop"], 3);
