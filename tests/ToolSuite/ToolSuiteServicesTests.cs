@@ -133,6 +133,13 @@ namespace DRABEBEX.Tests.ToolSuite
 
             Assert.Equal(new[] { "Battery", "VoltageDrop", "dBLoss", "Configurator" }.OrderBy(t => t), details.Select(d => d.ToolName).OrderBy(t => t));
             Assert.All(details, d => Assert.Equal("Notifier UL", d.BrandName));
+
+            // A later file of that project which the design tools refuse leaves the project as it was.
+            string refused = Path.Combine(Hosts.Home, "BatteryCalculator", "Legacy restore.xml");
+            File.WriteAllText(refused, "<Project><ProjectName>Legacy restore</ProjectName><ExportInputConfig><BrandId>x</BrandId></ExportInputConfig></Project>");
+            await this.Container.Resolve<IProjectBackupService>().RestoreToolProjects("/BatteryCalculator");
+            File.Delete(refused);
+            Assert.Contains(this.Container.Resolve<IProjectRepository>().ReadAll(this.PlainTokenAuth().GetUserOid()), p => p.Id == projectId);
         }
 
         [Fact]
