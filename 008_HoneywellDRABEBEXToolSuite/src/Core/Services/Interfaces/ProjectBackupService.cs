@@ -103,8 +103,7 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces
             {
                 // A project with the same name for this user is reused, so files sharing a name
                 // land in one project.
-                bool isExistingProject = _projectRepository.ReadAll(oid).Any(a => a.ProjectName == projectNameElement.Value);
-                Project project = GetOrCreateNewProject(oid, projectNameElement);
+                Project project = GetOrCreateNewProject(oid, projectNameElement, out bool isNewProject);
                 var toolType = GetToolType(toolProjectFolder);
                 XDocument updatedProjectDoc = FormatProjectDocument(projectFileContent, project.Id, toolType);
                 var isSaved = await RestoreOldProjectData(updatedProjectDoc, toolType);
@@ -121,7 +120,7 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces
                         _logger.Error($"Error occured while importing {project?.ProjectName} in {toolType} : Error Details {ex.Message}StackTrace: {ex.StackTrace}");
                     }
                 }
-                else if (!isExistingProject)
+                else if (isNewProject)
                 {
                     // When the service rejects the data, a newly created project is deleted. One
                     // found by name is kept.
@@ -134,12 +133,13 @@ namespace Honeywell.DRABEBEX.ToolSuite.Core.Services.Interfaces
         /// ProjectBackupService method to return project details or to create new and return project details database
         /// </summary>
         /// <returns>project details</returns>
-        private Project GetOrCreateNewProject(string oid, XElement projectNameElement)
+        private Project GetOrCreateNewProject(string oid, XElement projectNameElement, out bool isNewProject)
         {
             var projectName = projectNameElement?.Value;
             // The first match wins when this user already has several projects with the same name.
             var project = _projectRepository.ReadAll(oid).FirstOrDefault(a => a.ProjectName == projectName);
-            if (project is null)
+            isNewProject = project is null;
+            if (isNewProject)
             {
                 project = new Project();
                 project.ProjectName = projectNameElement?.Value;
