@@ -13,8 +13,8 @@ namespace DRABEBEX.Tests.DesignTools
         [InlineData("DB Loss", CalculatorType.dBLoss, "db loss")]
         [InlineData("estimation", CalculatorType.Estimation, "estimation")]
         [InlineData("Configurator", CalculatorType.Configurator, "configurator")]
-        [InlineData("sbus", CalculatorType.SBUS, "")]
-        [InlineData("VAD", CalculatorType.VAD, "")]
+        [InlineData("sbus", CalculatorType.SBUS, "sbus")]
+        [InlineData("VAD", CalculatorType.VAD, "vad")]
         public void DisplayNameMapsToCalculatorTypeAndBack(string displayName, CalculatorType expected, string back)
         {
             CalculatorType type = CommonHelper.GetCalculatorType(displayName);

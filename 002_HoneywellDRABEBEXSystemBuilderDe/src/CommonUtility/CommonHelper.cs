@@ -116,8 +116,6 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility
         {
             string calculatorTypeStr = string.Empty;
 
-            // SBUS and VAD have no case here and come back as an empty string. That
-            // means they do not round-trip through GetCalculatorType, which throws on empty input.
             switch (calculatorType)
             {
                 case CalculatorType.Battery:
@@ -138,6 +136,14 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.CommonUtility
 
                 case CalculatorType.Configurator:
                     calculatorTypeStr = "configurator";
+                    break;
+
+                case CalculatorType.SBUS:
+                    calculatorTypeStr = "sbus";
+                    break;
+
+                case CalculatorType.VAD:
+                    calculatorTypeStr = "vad";
                     break;
             }
 
