@@ -43,6 +43,9 @@ namespace DRABEBEX.Tests.Battery
         {
             var loops = JObject.Parse(this.Post("calculate", Config(2, "Panel 8L", Loop(1, 1, 10), Loop(2, 4, 150))))["loops"];
             Assert.Equal(new[] { "Pass", "Fail" }, loops.Select(l => (string)l["validationStatus"]));
+            // A loop between its warning threshold and its limit makes the whole result a warning.
+            var warned = JObject.Parse(this.Post("calculate", Config(2, "Panel 8L", Loop(1, 1, 10), Loop(2, 4, 90))));
+            Assert.Equal(new[] { "Warn", "Warn" }, new[] { (string)warned["loops"][1]["validationStatus"], (string)warned["overallResult"] });
             var limits = JObject.Parse(this.Post("calculateLooplimits", Loop(2, 4, 150, 2, "Panel 8L")));
             Assert.Equal(750, (double)limits["loopPeakAlarmCurrent"]);
             Assert.Equal(3, (int)limits["validationStatus"]["status"]);

@@ -679,7 +679,7 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.Services
             else if (hasThreshold)
             {
                 bool hasLoop = overallResult.LoopResults.Any(a => a.ValidationStatus.Status == CalculatorValidationStatus.Warn);
-                validationDetails.Status = CalculatorValidationStatus.Pass;
+                validationDetails.Status = CalculatorValidationStatus.Warn;
 
                 string warningMessage = Localizer["battery-calculator-service.loop-calculation-result.loop-power-consumption.third"].Value ?? "";
                 if (hasLoop)
