@@ -13,11 +13,6 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.ViewModels.BatteryCa
     /// </summary>
     public class BatteryCalculationConfig: CalculationConfig
     {
-        /// <summary>
-        /// StringEnumConverter is applied to a string property here, so the value passes through as
-        /// plain text.
-        /// </summary>
-        [JsonConverter(typeof(StringEnumConverter))]
         public String PanelVariant { get; set; }
         public int BrandId { get; set; }
         public int PanelVariantId { get; set; }
