@@ -71,6 +71,21 @@ namespace DRABEBEX.Tests.Configurator
         }
 
         [Fact]
+        public void ChassisCountsTheNetworkCardsFitted()
+        {
+            // Nine loops and one network card fill the base's two slots and one chassis; a network
+            // part that is not fitted (quantity 0) takes no slot.
+            var parts = new DataTable();
+            parts.Columns.AddRange(new[] { new DataColumn("Part No"), new DataColumn("Quantity"), new DataColumn("Current Drawn"), new DataColumn("Network Type") });
+            parts.Rows.Add("NCM-W", "1", "0", "Wire");
+            parts.Rows.Add("NCM-F", "0", "0", "Fiber");
+            var config = new ConfiguratorCalculationConfig { SelectedInputParameters = new() { new("Loops", "9") } };
+
+            Assert.Equal(1, new HoneywellConfiguratorRuleEngine(parts, config).GetQuantityForPartNumber("CHS-4L"));
+            Assert.Equal(1, new NotifierConfiguratorRuleEngine(parts, config).GetQuantityForPartNumber("CHS-4L"));
+        }
+
+        [Fact]
         public void SavedCalculationsAreListedReadImportedAndDeleted()
         {
             string project = "config-" + System.Guid.NewGuid().ToString("N");

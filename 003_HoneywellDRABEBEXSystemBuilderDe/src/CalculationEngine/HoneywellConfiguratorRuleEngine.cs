@@ -184,9 +184,8 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine
         private int GetNetworkCardCount()
         {
             var networktType = $"([Network Type] <> '{Constants.NotApplicable}')";
-            // Counts rows, not quantities: each part row with a network type other than
-            // not-applicable counts as one card.
-            return _configuratorPartsData.Select(networktType).Length;
+            // Sums the quantities of the part rows with a network type other than not-applicable.
+            return _configuratorPartsData.Select(networktType).Sum(row => CommonHelper.ToInt32(row.Field<string>(Constants.Quantity)));
         }
         private int GetACMCount()
         {

@@ -211,10 +211,11 @@ namespace Honeywell.DRABEBEX.SystemBuilder.DesignTools.Core.CalculationEngine
 
         private int GetNetworkCardCount()
         {
-            // Counts parts whose Network Type is anything other than the not-applicable marker.
+            // Sums the quantities of parts whose Network Type is anything other than the
+            // not-applicable marker.
             string expr = "([Network Type] <> '" + Constants.NotApplicable + "')";
             DataRow[] rows = _configuratorPartsData.Select(expr);
-            return rows.Length;
+            return rows.Sum(row => CommonHelper.ToInt32(row.Field<string>(Constants.Quantity)));
         }
 
         private int GetACMCount()
